@@ -1,0 +1,81 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Builds the few objects a scene's scripts look up, and drives the stand-in player loop. Each
+/// test starts from a reset player with sounds on and English as the device language.
+/// </summary>
+public abstract class Host
+{
+	protected Host()
+	{
+		Player.Reset();
+		Application.systemLanguage = SystemLanguage.English;
+		Screen.width = 1280;
+		Screen.height = 720;
+	}
+
+	protected static void SoundsOff() => PlayerPrefs.SetInt("Sounds", 0);
+
+	protected static GameObject MainCamera()
+	{
+		var camera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
+		camera.transform.position = new Vector3(0, 0, -10);
+		return camera;
+	}
+
+	/// <summary>An object at a position, with the given tag and components.</summary>
+	protected static GameObject Obj(string name, float x = 0, float y = 0, string tag = "Untagged", params System.Type[] components)
+	{
+		var go = new GameObject(name, components) { tag = tag };
+		go.transform.position = new Vector3(x, y, 0);
+		return go;
+	}
+
+	protected static Animator Anim(string name, float x = 0, float y = 0) => Obj(name, x, y, "Untagged", typeof(Animator)).GetComponent<Animator>();
+
+	protected static T Add<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+
+	protected static void Tap(GameObject go) => Player.Tap(go);
+
+	/// <summary>Presses at a world point, moves by (dx, dy) world units a frame for the given seconds, then lets go.</summary>
+	protected static void Drag(Vector3 from, Vector3 to, float seconds = 0.2f)
+	{
+		var cam = Camera.main;
+		Player.Pointer(cam.WorldToScreenPoint(from), true);
+		Player.Frame();
+		Player.Frame();
+		int frames = System.Math.Max(1, (int)(seconds * 60));
+		for (int i = 1; i <= frames; i++)
+		{
+			Player.Pointer(cam.WorldToScreenPoint(Vector3.Lerp(from, to, (float)i / frames)), true);
+			Player.Frame();
+		}
+		Player.Pointer(cam.WorldToScreenPoint(to), false);
+		Player.Frame();
+	}
+
+	/// <summary>Holds the pointer down while moving it sideways back and forth for the given seconds.</summary>
+	protected static void Stir(Vector3 at, float seconds)
+	{
+		var cam = Camera.main;
+		for (int i = 0; i < seconds * 60; i++)
+		{
+			Player.Pointer(cam.WorldToScreenPoint(at + new Vector3(i % 2 == 0 ? 0.3f : -0.3f, 0, 0)), true);
+			Player.Frame();
+		}
+		Player.Pointer(cam.WorldToScreenPoint(at), false);
+		Player.Frame();
+	}
+
+	protected static void Run(float seconds) => Player.Run(seconds);
+
+	protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+	protected static bool Logged(string line) => Player.Log.Contains(line);
+
+	protected static int Count(string line) => Player.Log.Count(l => l == line);
+}
