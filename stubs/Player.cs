@@ -208,7 +208,7 @@ namespace UnityEngine
 
 		static void LoadNow(string scene)
 		{
-			foreach (var go in Scene().Where(g => g.transform.parent == null && !g.persistent)) DestroyNow(go);
+			foreach (var go in Scene().Where(g => g.transform.parent == null && !g.persistent).ToList()) DestroyNow(go);
 			activeScene = scene;
 			Write("scene: " + scene);
 			var before = new HashSet<GameObject>(objects);

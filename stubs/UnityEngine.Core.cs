@@ -83,7 +83,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool activeSelf = true, persistent, prefab;
+		internal bool selfActive = true, persistent, prefab;
 		public string tag = "Untagged";
 		Transform ownTransform;
 
@@ -102,9 +102,9 @@ namespace UnityEngine
 
 		public Transform transform => Alive(this).ownTransform;
 		public GameObject gameObject => this;
-		public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		public bool active => activeSelf;
-
+		public bool activeSelf => selfActive;
+		public bool activeInHierarchy => selfActive && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		
 		static GameObject Alive(GameObject go)
 		{
 			if (go.destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
@@ -113,9 +113,9 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
-			if (activeSelf == value) return;
+			if (selfActive == value) return;
 			if (!value) Player.Disable(this);
-			activeSelf = value;
+			selfActive = value;
 			if (value) Player.Wake(this);
 		}
 
@@ -148,7 +148,7 @@ namespace UnityEngine
 
 		internal static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(parent == null ? source.name + "(Clone)" : source.name) { tag = source.tag, activeSelf = source.activeSelf };
+			var copy = new GameObject(parent == null ? source.name + "(Clone)" : source.name) { tag = source.tag, selfActive = source.selfActive };
 			map[source] = copy;
 			Transform from = source.transform, to = copy.transform;
 			if (from is RectTransform)

@@ -41,33 +41,53 @@ public abstract class Host
 
 	protected static void Tap(GameObject go) => Player.Tap(go);
 
+	static Vector3 lastPoint;
+	/// <summary>The screen point of a world point, seen by the main camera of the moment.</summary>
+	protected static Vector3 At(Vector3 world) => Camera.main != null ? lastPoint = Camera.main.WorldToScreenPoint(world) : lastPoint;
+
 	/// <summary>Presses at a world point, moves by (dx, dy) world units a frame for the given seconds, then lets go.</summary>
 	protected static void Drag(Vector3 from, Vector3 to, float seconds = 0.2f)
 	{
-		var cam = Camera.main;
-		Player.Pointer(cam.WorldToScreenPoint(from), true);
+		Player.Pointer(At(from), true);
 		Player.Frame();
 		Player.Frame();
 		int frames = System.Math.Max(1, (int)(seconds * 60));
 		for (int i = 1; i <= frames; i++)
 		{
-			Player.Pointer(cam.WorldToScreenPoint(Vector3.Lerp(from, to, (float)i / frames)), true);
+			Player.Pointer(At(Vector3.Lerp(from, to, (float)i / frames)), true);
 			Player.Frame();
 		}
-		Player.Pointer(cam.WorldToScreenPoint(to), false);
+		Player.Pointer(At(to), false);
 		Player.Frame();
 	}
 
 	/// <summary>Holds the pointer down while moving it sideways back and forth for the given seconds.</summary>
 	protected static void Stir(Vector3 at, float seconds)
 	{
-		var cam = Camera.main;
 		for (int i = 0; i < seconds * 60; i++)
 		{
-			Player.Pointer(cam.WorldToScreenPoint(at + new Vector3(i % 2 == 0 ? 0.3f : -0.3f, 0, 0)), true);
+			Player.Pointer(At(at + new Vector3(i % 2 == 0 ? 0.3f : -0.3f, 0, 0)), true);
 			Player.Frame();
 		}
-		Player.Pointer(cam.WorldToScreenPoint(at), false);
+		Player.Pointer(At(at), false);
+		Player.Frame();
+	}
+
+	/// <summary>Presses at the first world point, moves through the others and holds on each for the given seconds, then lets go.</summary>
+	protected static void Sweep(float hold, params Vector3[] points)
+	{
+		Player.Pointer(At(points[0]), true);
+		Player.Frame();
+		for (int p = 1; p < points.Length; p++)
+		{
+			for (int i = 1; i <= 30; i++)
+			{
+				Player.Pointer(At(Vector3.Lerp(points[p - 1], points[p], i / 30f)), true);
+				Player.Frame();
+			}
+			Player.Run(hold);
+		}
+		Player.Pointer(At(points[points.Length - 1]), false);
 		Player.Frame();
 	}
 

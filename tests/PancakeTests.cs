@@ -1,0 +1,262 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class PancakeTests : Host
+{
+	static AudioSource Source(string name) => Add<AudioSource>(name);
+
+	internal static level1 BuildLevel1()
+	{
+		MainCamera();
+		var l = Add<level1>("level1");
+		l.pepaAnim = Anim("peppa");
+		l.sovok = Anim("sovok"); l.sol = Anim("sol"); l.loska = Anim("loska"); l.egs = Anim("egs"); l.oil = Anim("oil");
+		l.milk = Anim("milk"); l.cam = Anim("cam"); l.muka1 = Anim("muka1"); l.mukabanka = Anim("mukabanka");
+		l.saxarok = Anim("saxarok"); l.egsr = Anim("egsr"); l.oilkapli = Anim("oilkapli"); l.testonalivat = Anim("testonalivat"); l.brizg = Anim("brizg");
+		l.mloshka = Obj("mloshka", 0, 0, "Untagged", typeof(Animator), typeof(SpriteRenderer));
+		l.testo = Obj("testo", 0, 0, "Untagged", typeof(SpriteRenderer));
+		l.loshkaAudio = Source("loshka"); l.gubkaAudio = Source("gubkaAudio");
+		l.kapli = new[] { Drop(-4, -3), Drop(-2, -3), Drop(0, -3) };
+		l.gubka = Obj("губка", 4, -3, "Untagged", typeof(BoxCollider));
+		Obj("muka", -5, 2, "muka", typeof(BoxCollider));
+		Obj("солонка", -3, 2, "sol", typeof(BoxCollider));
+		Obj("сахар", -1, 2, "saxar", typeof(BoxCollider));
+		Obj("яйцо", 1, 2, "egs", typeof(BoxCollider));
+		Obj("масло", 3, 2, "maslo", typeof(BoxCollider));
+		Obj("молоко", 5, 2, "moloko", typeof(BoxCollider));
+		l.DestroyEnd = new[] { Obj("миска", 0, 0, "miska", typeof(BoxCollider)) };
+		return l;
+	}
+
+	static GameObject Drop(float x, float y)
+	{
+		var drop = Obj("капля", x, y, "Untagged", typeof(SpriteRenderer));
+		drop.GetComponent<SpriteRenderer>().enabled = false;
+		return drop;
+	}
+
+	/// <summary>Taps a step's ingredient and waits until its animation and the helper's joy let the next step in.</summary>
+	static void Step(string name, float seconds)
+	{
+		Tap(GameObject.Find(name));
+		Run(seconds);
+	}
+
+	static void Pour(float seconds)
+	{
+		Tap(Camera.main.gameObject);
+		Run(seconds);
+	}
+
+	[Fact]
+	public void Batter_goes_through_its_eight_steps_and_loads_plita()
+	{
+		level1 level = null;
+		Player.Register("level1", () => level = BuildLevel1());
+		Player.Load("level1");
+		Run(0.5f);
+		Assert.True(Logged("sound: hp-2"));
+		Step("muka", 3.5f);
+		Step("солонка", 2.5f);
+		Step("сахар", 3.5f);
+		Step("яйцо", 2.5f);
+		Assert.Equal(5, level1.deystivie);
+		Step("масло", 1.3f);
+		Pour(4.5f);
+		Assert.Equal(6, level1.deystivie);
+		Step("молоко", 1.3f);
+		Pour(6.5f);
+		Assert.Equal(7, level1.deystivie);
+		Assert.Null(GameObject.Find("яйцо 1"));
+		Run(3.1f);
+		var bowl = GameObject.Find("миска");
+		for (int i = 0; i < 3; i++) { Tap(bowl); Run(1.3f); }
+		Assert.All(level.kapli, d => Assert.True(d.GetComponent<SpriteRenderer>().enabled));
+		Stir(new Vector3(0, -1, 0), 5.1f);
+		Assert.Equal(8, level1.deystivie);
+		Tap(Camera.main.gameObject);
+		Assert.True(GameObject.Find("губка") != null);
+		Sweep(0.3f, new Vector3(4, -3), new Vector3(-4, -3), new Vector3(-2, -3), new Vector3(0, -3));
+		Run(0.1f);
+		Assert.Equal("plita", Scene);
+	}
+
+
+
+	[Fact]
+	public void A_wrong_ingredient_only_raises_the_hint()
+	{
+		Player.Register("level1", () => BuildLevel1());
+		Player.Load("level1");
+		Tap(GameObject.Find("солонка"));
+		Run(4);
+		Assert.Equal(1, level1.deystivie);
+		Assert.True(level1.mimo);
+	}
+
+	static plita BuildPlita()
+	{
+		MainCamera();
+		var p = Add<plita>("plita");
+		p.miska = Obj("миска", 2, 0, "Untagged", typeof(Animator), typeof(BoxCollider)).GetComponent<Animator>();
+		p.blin = Anim("блин"); p.PepaAnimator = Anim("peppa"); p.TextSize = Anim("text");
+		p.dum = Add<ParticleSystem>("дым");
+		p.tcount = Add<Text>("count");
+		p.buttonnext = Obj("next");
+		var slider = Add<Slider>("Slider");
+		slider.maxValue = 100;
+		p.sli = slider.gameObject;
+		var gauge = Add<blinup>("gauge");
+		gauge.slider = slider;
+		gauge.auds = gauge.gameObject.AddComponent<AudioSource>();
+		return p;
+	}
+
+	/// <summary>Brings the bowl to the pan, tilts it and pours, until the pancake cooks.</summary>
+	static plita ToCooking()
+	{
+		plita p = null;
+		Player.Register("plita", () => p = BuildPlita());
+		Player.Load("plita");
+		Run(0.5f);
+		Tap(GameObject.Find("миска"));
+		Run(1.5f);
+		Tap(GameObject.Find("миска"));
+		while (!p.sli.activeSelf) Player.Frame();
+		return p;
+	}
+
+	/// <summary>Runs until the flip gauge is in the zone given, then taps.</summary>
+	static void FlipWhen(System.Func<bool> zone)
+	{
+		while (blinup.stop || !zone()) Player.Frame();
+		Tap(Camera.main.gameObject);
+	}
+
+	[Fact]
+	public void A_flip_in_the_middle_zone_counts_the_pancake_and_loads_stolblin()
+	{
+		countblin.count = 0;
+		var p = ToCooking();
+		FlipWhen(() => blinup.norm);
+		Assert.Equal(1, countblin.count);
+		Assert.Equal("1", p.tcount.text);
+		Run(5.2f);
+		Assert.Equal("stolblin", Scene);
+	}
+
+	[Fact]
+	public void A_weak_flip_costs_two_seconds_of_cooking()
+	{
+		SoundsOff();
+		countblin.count = 0;
+		var p = ToCooking();
+		float cooking = Time.time;
+		FlipWhen(() => blinup.nedobros);
+		Assert.Equal(0, countblin.count);
+		Run(cooking + 9.5f - Time.time);
+		Assert.False(p.dum.isPlaying);
+		Run(1);
+		Assert.True(p.dum.isPlaying);
+	}
+
+	[Fact]
+	public void A_too_strong_flip_reloads_plita_after_three_seconds()
+	{
+		ToCooking();
+		FlipWhen(() => blinup.perebros);
+		Assert.True(Logged("sound: pancake stuck"));
+		Run(2.8f);
+		Assert.Equal(1, Count("scene: plita"));
+		Run(0.4f);
+		Assert.Equal(2, Count("scene: plita"));
+	}
+
+	[Fact]
+	public void A_pancake_left_too_long_burns_and_plita_reloads_at_fifteen_seconds()
+	{
+		var p = ToCooking();
+		Run(8.1f);
+		Assert.True(p.dum.isPlaying);
+		Assert.True(Logged("sound: burned"));
+		Run(6.8f);
+		Assert.Equal(1, Count("scene: plita"));
+		Run(0.2f);
+		Assert.Equal(2, Count("scene: plita"));
+	}
+
+	static blinsl BuildBlinsl()
+	{
+		MainCamera();
+		var b = Add<blinsl>("blinsl");
+		b.scovoroda = Anim("pan animator");
+		var pan = Obj("сковорода", -4, 0, "Untagged", typeof(BoxCollider2D));
+		var panCollider = pan.GetComponent<BoxCollider2D>();
+		panCollider.size = new Vector2(3, 0.2f);
+		panCollider.offset = new Vector2(0, -1);
+		var pancake = Obj("блин", -4, 0, "blin", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(dropblin));
+		b.prefabblin = Player.Prefab(pancake);
+		Obj("тарелка", 3, -2, "Untagged", typeof(BoxCollider2D), typeof(dropscript));
+		Obj("стол", 0, -4.5f, "Untagged", typeof(BoxCollider2D), typeof(StolBlinCollider)).transform.localScale = new Vector3(4, 0.5f, 1);
+		b.btnnext = Obj("next");
+		b.PanelLoseGameObject = Obj("lose");
+		b.tblin = Add<Text>("count");
+		b.LosserText = Add<Text>("lose text");
+		return b;
+	}
+
+	[Fact]
+	public void Each_pancake_dragged_onto_the_plate_counts_down_and_next_loads_stolblin()
+	{
+		countblin.count = 2;
+		blinsl b = null;
+		Player.Register("blinsl", () => b = BuildBlinsl());
+		Player.Load("blinsl");
+		Run(0.1f);
+		Assert.False(b.btnnext.activeSelf);
+		Drag(new Vector3(-4, 0), new Vector3(3, -0.5f));
+		Run(0.1f);
+		Assert.Equal("1", b.tblin.text);
+		Run(1.1f);
+		Drag(new Vector3(-4, 0), new Vector3(3, -0.4f));
+		Run(0.1f);
+		Assert.Equal("0", b.tblin.text);
+		Assert.True(b.btnnext.activeSelf);
+		Assert.False(b.PanelLoseGameObject.activeSelf);
+		b.btn();
+		Run(0.1f);
+		Assert.Equal("stolblin", Scene);
+	}
+
+	[Fact]
+	public void A_pancake_out_of_view_loses_and_the_button_reloads_blinsl()
+	{
+		countblin.count = 2;
+		blinsl b = null;
+		Player.Register("blinsl", () => b = BuildBlinsl());
+		Player.Load("blinsl");
+		Run(0.1f);
+		Drag(new Vector3(-4, 0), new Vector3(-12, 0));
+		Run(0.1f);
+		Assert.True(b.PanelLoseGameObject.activeSelf);
+		Assert.Equal("You lose!", b.LosserText.text);
+		b.btn();
+		Run(0.1f);
+		Assert.Equal(2, Count("scene: blinsl"));
+	}
+
+	[Fact]
+	public void A_pancake_on_the_table_loses()
+	{
+		countblin.count = 2;
+		blinsl b = null;
+		Player.Register("blinsl", () => b = BuildBlinsl());
+		Player.Load("blinsl");
+		Run(0.1f);
+		Drag(new Vector3(-4, 0), new Vector3(0, -4.3f));
+		Run(0.1f);
+		Assert.True(b.PanelLoseGameObject.activeSelf);
+	}
+}
