@@ -51,8 +51,9 @@ namespace UnityEngine
 		/// <summary>Presses the pointer on an object for one frame and lets it go for another.</summary>
 		public static void Tap(GameObject go, float dt = 1 / 60f)
 		{
-			Pointer(ScreenPoint(go), true); Frame(dt);
-			Pointer(ScreenPoint(go), false); Frame(dt);
+			Vector3 point = ScreenPoint(go);
+			Pointer(point, true); Frame(dt);
+			Pointer(point, false); Frame(dt);
 		}
 
 		public static void Run(float seconds, float dt = 1 / 60f)

@@ -259,4 +259,79 @@ public class PancakeTests : Host
 		Run(0.1f);
 		Assert.True(b.PanelLoseGameObject.activeSelf);
 	}
+
+	static stolblin BuildStolblin()
+	{
+		MainCamera();
+		var s = Add<stolblin>("stolblin");
+		s.skovoroda = Obj("сковорода", -6, 3, "Untagged", typeof(Animator), typeof(BoxCollider)).GetComponent<Animator>();
+		s.blindobavka = Anim("добавка"); s.camerasize = Anim("camera size"); s.eat = Anim("eat"); s.ruka = Anim("рука");
+		s.blin = Obj("блин", 0, 0, "Untagged", typeof(BoxCollider));
+		s.blin.SetActive(false);
+		string[] fillings = { "тарелка с клубникой", "тарелка с колбасой", "тарелка с малиной", "тарелка с яблоками", "тарелка с бананом", "тарелка с творогом" };
+		s.ingridient = fillings.Select((name, i) => Obj(name, -7.5f + 3 * i, -3.5f, "Untagged", typeof(BoxCollider))).ToArray();
+		string[] syrups = { "сгущеное молоко", "кленовый сироп", "мед", "ваниль", "ягодный сироп", "шоколадный сироп" };
+		s.sirop = syrups.Select((name, i) => Obj(name, -7.5f + 3 * i, 3.5f, "Untagged", typeof(BoxCollider))).ToArray();
+		foreach (var syrup in s.sirop) syrup.SetActive(false);
+		s.blinnext = Obj("блин next");
+		var dish = Obj("блюдо", 0, 0, "DontDestroy");
+		var pancake = Obj("блин2", 0, 0, "Untagged", typeof(BoxCollider));
+		pancake.transform.parent = s.blinnext.transform;
+		Obj("блин1", 0, 0, "Untagged", typeof(SpriteRenderer)).transform.parent = dish.transform;
+		Obj("блин22").transform.parent = dish.transform;
+		Obj("New Sprite");
+		s.blinnext.SetActive(false);
+		s.arrow = Obj("arrow", 0, 0, "Untagged", typeof(UnityEngine.UI.Image));
+		s.arrow.SetActive(false);
+		s.ing = Obj("ингредиенты");
+		for (int i = 0; i < 3; i++)
+			Obj("топпинг", 5 + i, -2, "Untagged", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(DragAndDropIngridient)).transform.parent = s.ing.transform;
+		s.ing.SetActive(false);
+		Add<GetColor>("GetColor");
+		var draw = Add<Drawline>("Drawline");
+		draw.blin2 = pancake;
+		return s;
+	}
+
+	[Fact]
+	public void Serving_fills_syrups_draws_tops_and_loads_eating_with_the_pancake()
+	{
+		EatingController.blin = false;
+		stolblin s = null;
+		Player.Register("stolblin", () => s = BuildStolblin());
+		Player.Load("stolblin");
+		Run(0.1f);
+		Tap(GameObject.Find("сковорода"));
+		Run(3.1f);
+		Assert.True(s.blin.activeSelf);
+		Tap(GameObject.Find("тарелка с малиной"));
+		Run(3);
+		Assert.True(Logged("sound: hp-20"));
+		Tap(s.blin);
+		Run(0.7f);
+		Assert.All(s.sirop, syrup => Assert.True(syrup.activeSelf));
+		Tap(GameObject.Find("кленовый сироп"));
+		Vector3 c = Vector3.zero;
+		Sweep(0.2f, c, c + new Vector3(0.3f, 0), c + new Vector3(0, 0.3f), c + new Vector3(-0.3f, 0), c + new Vector3(0, -0.3f));
+		var line = GameObject.Find("Drawline").GetComponent<LineRenderer>();
+		Assert.True(Drawline.ar);
+		Assert.True(line.positions.Length > 10);
+		Assert.Equal(new Color32(255, 140, 0, 255).ToString(), ((Color32)line.startColor).ToString());
+		s.nextbutton();
+		Run(0.1f);
+		Assert.True(s.ing.activeSelf);
+		Assert.False(s.arrow.activeSelf);
+		Drag(new Vector3(5, -2), new Vector3(0.2f, 0));
+		Drag(new Vector3(6, -2), new Vector3(-0.2f, 0));
+		Drag(new Vector3(7, -2), new Vector3(0, 0.2f));
+		Run(0.1f);
+		Assert.Equal(3, GameObject.Find("блин22").transform.childCount);
+		Assert.True(s.arrow.activeSelf);
+		s.nextbutton();
+		Run(1);
+		Assert.Equal("Eating", Scene);
+		Assert.True(EatingController.blin);
+		Assert.NotNull(GameObject.FindWithTag("DontDestroy"));
+		EatingController.blin = false;
+	}
 }
