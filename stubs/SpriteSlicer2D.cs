@@ -1,7 +1,7 @@
 // Small working replacement for the SpriteSlicer2D library, written from what the scripts call:
 // SliceAllSprites cuts every active sprite with a PolygonCollider2D that the segment crosses from
 // side to side into two objects, one on each side of the line, each keeping the name, tag and
-// parent; the original is destroyed.
+// parent; the original is taken out at once and destroyed.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -25,6 +25,7 @@ public static class SpriteSlicer2D
 				piece.transform.parent = go.transform.parent;
 				piece.GetComponent<PolygonCollider2D>().points = half.ToArray();
 			}
+			go.SetActive(false);
 			Object.Destroy(go);
 		}
 	}

@@ -1,0 +1,153 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EklerTests : Host
+{
+	/// <summary>An animator on an object with EventSoundController, whose clips send the events given.</summary>
+	static Animator Events(string name, float x = 0, float y = 0) =>
+		Obj(name, x, y, "Untagged", typeof(Animator), typeof(EventSoundController)).GetComponent<Animator>();
+
+	static GameObject Target(string name, float x, float y, string tag = "Untagged") => Obj(name, x, y, tag, typeof(BoxCollider2D));
+
+	static GameObject Hidden(string name)
+	{
+		var go = Obj(name, 0, 0, "Untagged", typeof(SpriteRenderer));
+		go.SetActive(false);
+		return go;
+	}
+
+	static Ekler BuildEkler()
+	{
+		MainCamera();
+		var e = Add<Ekler>("Ekler");
+		e.JugAnimator = Events("jug").Clip("water", 1, (1, "WaterEnd"));
+		e.WaterAnimator = Events("glass").Clip("glass", 1, (0.5f, "Glass")).Clip("waterEkler", 2, (0.5f, "PanStart"), (1.5f, "GlassEnd"));
+		e.SaltAnimator = Events("salt").Clip("salt", 1, (1, "SaltEnd"));
+		e.PanAnimator = Anim("pan");
+		e.FlourAnimator = Events("flour").Clip("flour", 2, (0.2f, "Flour"), (0.4f, "Flour"), (0.6f, "FlourEnd"), (0.8f, "Flour"), (1, "Flour"), (1.2f, "Flour"), (1.4f, "FlourEnd"));
+		e.ButterAnimator = Events("butter").Clip("butterInPosition", 1, (0.5f, "SlicerEnd"));
+		e.ProteinMixAnimator = Events("protein").Clip("protein_mix", 1, (1, "EndMixProtein"));
+		e.SyringeAnimator = Events("syringe").Clip("syringe", 1.5f, (0.3f, "DoughEkler1"), (0.6f, "DoughEkler2"), (0.9f, "DoughEkler3"), (1.2f, "EndSuringe"))
+			.Clip("cream", 1, (1, "Pena")).Clip("cream1", 1, (1, "Pena1")).Clip("cream2", 1, (1, "Pena2"));
+		e.OvenDoorAnimator = Anim("oven door");
+		e.OvenTrayAnimator = Events("tray").Clip("OvenTray", 1, (1, "OvenTrayEnd")).Clip("OvenTabble", 1, (1, "CloseDoor"));
+		e.MasloGameObjectб = Obj("тарелка масла");
+		e.Smoke = Hidden("smoke"); e.FireGameObject = Hidden("fire"); e.BubbleGameObject = Hidden("bubbles");
+		e.LinePart = Obj("line", 0, 0, "Untagged", typeof(LineParticle));
+		e.SpoonGameObject = Anim("spoon").gameObject;
+		e.Knife = Obj("нож", 0, 0, "Untagged", typeof(lookat));
+		e.SwitchGameObject = Target("выключатель", 0, 3);
+		e.SwitchGameObject.AddComponent<SpriteRenderer>();
+		var bubble = Obj("bubble", 0, 0, "bubble");
+		Obj("Particle System").transform.parent = bubble.transform;
+		e.BubllesGameObject = Player.Prefab(bubble);
+		e.WaterPan = Obj("вода в кастрюле", 0, 0, "Untagged", typeof(SpriteRenderer));
+		Target("кастрюля", -6, 3, "pan");
+		e.Plus = Target("plus", 2, 3); e.Minus = Target("minus", 4, 3);
+		e.Plus.SetActive(false); e.Minus.SetActive(false);
+		e.TimerInOven = Target("start", 6, 3);
+		e.TimerInOven.SetActive(false);
+		e.Enter = Obj("enter", 6, 4, "Untagged", typeof(SpriteRenderer));
+		e.Minutes = Add<TextMesh>("minutes"); e.Secund = Add<TextMesh>("seconds"); e.Dot = Add<TextMesh>("dot");
+		e.Pena = Hidden("крем"); e.Pena1 = Hidden("крем 1"); e.Pena2 = Hidden("крем 2");
+		e.ProteinList = Enumerable.Range(0, 5).Select(i => Obj("белок " + i, 0, 0, "Untagged", typeof(SpriteRenderer))).ToList();
+		e.DoughEkler = new List<GameObject> { Anim("DoughEler").gameObject, Anim("DoughEler (1)").gameObject, Anim("DoughEler (2)").gameObject };
+		e.DoughEkler.ForEach(d => d.AddComponent<SpriteRenderer>());
+		e.OvenEkler = new List<GameObject> { Hidden("эклер"), Hidden("эклер 1"), Hidden("эклер 2") };
+		Target("кувшин", -8, -3); Target("water", -6, -3); Target("солонка", -2, -3); Target("muka", 0, -3);
+		Target("шприц", 2, -3); Target("протвень", 4, -3);
+		var butter = Obj("maslo", -4, -6, "bootter", typeof(SpriteRenderer), typeof(PolygonCollider2D), typeof(Rigidbody2D));
+		butter.transform.localScale = new Vector3(3, 1, 1);
+		for (int i = 0; i < 5; i++)
+		{
+			var egg = Events("egs_" + i, -8 + 2 * i, 6);
+			egg.tag = "egs";
+			egg.gameObject.AddComponent<CircleCollider2D>();
+			egg.Clip(egg.name, 1, (0.3f, "Egs"), (0.6f, "EndEgs"));
+			Obj("egs1", 0, 0, "Untagged", typeof(SpriteRenderer)).transform.parent = egg.transform;
+			Obj("egs2", 0, 0, "Untagged", typeof(SpriteRenderer)).transform.parent = egg.transform;
+		}
+		return e;
+	}
+
+	static void TapOn(string name, float wait)
+	{
+		Tap(GameObject.Find(name));
+		Run(wait);
+	}
+
+	/// <summary>Holds the pointer down and moves it diagonally back and forth.</summary>
+	static void SwipeFor(float seconds)
+	{
+		for (int i = 0; i < seconds * 60; i++)
+		{
+			Player.Pointer(At(new Vector3(i % 2 == 0 ? 0.5f : -0.5f, i % 2 == 0 ? 0.5f : -0.5f)), true);
+			Player.Frame();
+		}
+		Player.Pointer(At(Vector3.zero), false);
+		Player.Frame();
+	}
+
+	[Fact]
+	public void Eclair_level_goes_from_the_jug_to_the_three_fillings_and_hands_on_to_glazing()
+	{
+		EventSoundController.countegs = 0;
+		Player.Register("ekler", () => BuildEkler());
+		Player.Load("ekler");
+		Run(0.1f);
+		TapOn("water", 0.1f);
+		Assert.True(Logged("sound: hp-79"));
+		TapOn("кувшин", 1.2f);
+		Assert.Equal(3, Ekler.action);
+		Run(0.5f);
+		TapOn("water", 2);
+		Assert.Equal(7, Ekler.action);
+		TapOn("maslo", 0.2f);
+		Assert.Equal(8, Ekler.action);
+		for (int i = 1; i <= 5; i++)
+			Sweep(0, new Vector3(-5.5f + 0.5f * i, -4), new Vector3(-5.5f + 0.5f * i, -8));
+		Assert.Equal(6, GameObject.FindGameObjectsWithTag("butterCol").Length);
+		foreach (var piece in GameObject.FindGameObjectsWithTag("butterCol").Take(3))
+			piece.transform.position = new Vector3(-6 - 3 * piece.GetComponent<PolygonCollider2D>().points.Average(p => p.x), 3);
+		Run(1);
+		Assert.Equal(3, Ekler.EnterCollider);
+		Assert.Equal(9, Ekler.action);
+		TapOn("солонка", 1.2f);
+		Assert.Equal(12, Ekler.action);
+		TapOn("выключатель", 3.2f);
+		Assert.Equal(14, Ekler.action);
+		TapOn("muka", 2);
+		Assert.Equal(21, Ekler.action);
+		SwipeFor(4);
+		Assert.Equal(23, Ekler.action);
+		Assert.True(Logged("sound: hp-85"));
+		TapOn("выключатель", 0.2f);
+		Assert.Equal(25, Ekler.action);
+		for (int i = 0; i < 5; i++) TapOn("egs_" + i, 0.8f);
+		Assert.Equal(30, Ekler.action);
+		SwipeFor(1.5f);
+		Assert.Equal(33, Ekler.action);
+		TapOn("шприц", 1.5f);
+		Assert.Equal(36, Ekler.action);
+		TapOn("протвень", 1.2f);
+		Assert.Equal(40, Ekler.action);
+		TapOn("minus", 0.1f);
+		Assert.Equal("60", GameObject.Find("minutes").GetComponent<TextMesh>().text);
+		TapOn("plus", 0.1f);
+		Assert.Equal("00", GameObject.Find("minutes").GetComponent<TextMesh>().text);
+		for (int i = 0; i < 5; i++) TapOn("plus", 0.1f);
+		Assert.Equal("25", GameObject.Find("minutes").GetComponent<TextMesh>().text);
+		TapOn("start", 8);
+		Assert.Equal(43, Ekler.action);
+		Assert.True(GameObject.Find("эклер") != null);
+		TapOn("протвень", 1.2f);
+		Assert.Equal(46, Ekler.action);
+		TapOn("шприц", 3.5f);
+		Assert.Equal(53, Ekler.action);
+		Assert.True(GameObject.Find("крем 2") != null);
+		Run(2);
+		Assert.Equal("EklerDecoration", Scene);
+	}
+}
