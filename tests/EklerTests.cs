@@ -150,4 +150,150 @@ public class EklerTests : Host
 		Run(2);
 		Assert.Equal("EklerDecoration", Scene);
 	}
+
+	[Fact]
+	public void Glaze_three_eclairs_then_three_toppings_show_the_button_that_loads_eating()
+	{
+		EatingController.ekler = false;
+		Player.Register("EklerDecoration", () =>
+		{
+			MainCamera();
+			var d = Add<EklerDecoration>("decoration");
+			d.sugar = Events("сахарная пудра", -6, -3).Clip("sugar_1", 1, (1, "EndGlaze")).Clip("sugar_2", 1, (1, "EndGlaze")).Clip("sugar_3", 1, (1, "EndGlaze"));
+			d.sugar.tag = "sugar";
+			d.sugar.gameObject.AddComponent<BoxCollider2D>();
+			d.shocolate = Events("шоколад", -4, -3);
+			d.shocolate.tag = "shocolate";
+			var dish = Obj("Блюдо", 0, 0, "DontDestroy");
+			d.Ekler = Enumerable.Range(0, 3).Select(i => Obj("эклер " + i, -2 + 2 * i, 0)).ToList();
+			foreach (var ekler in d.Ekler)
+			{
+				ekler.transform.parent = dish.transform;
+				foreach (var glaze in new[] { "сахар", "шоколад" })
+				{
+					var g = Obj(glaze, 0, 0, "Untagged", typeof(SpriteRenderer));
+					g.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+					g.transform.parent = ekler.transform;
+				}
+			}
+			d.ingridient = Obj("украшения", 0, 0, "Untagged", typeof(DragIngridientInEkler));
+			var drag = d.ingridient.GetComponent<DragIngridientInEkler>();
+			drag.ListEkler = d.Ekler;
+			drag.Button = Obj("button");
+			drag.Button.SetActive(false);
+			for (int i = 0; i < 3; i++)
+				Obj("топпинг " + i, 4 + i, -3, "Untagged", typeof(SpriteRenderer), typeof(BoxCollider2D)).transform.parent = d.ingridient.transform;
+			d.ingridient.SetActive(false);
+		});
+		Player.Load("EklerDecoration");
+		Run(0.1f);
+		for (int i = 0; i < 3; i++) TapOn("сахарная пудра", 1.2f);
+		Run(2.5f);
+		Assert.Equal(1, GameObject.Find("эклер 2").transform.Find("сахар").GetComponent<SpriteRenderer>().color.a, 2);
+		Assert.NotNull(GameObject.Find("украшения"));
+		Assert.Null(GameObject.FindWithTag("sugar"));
+		Assert.True(Logged("sound: hp-63"));
+		for (int i = 0; i < 3; i++) Drag(new Vector3(4 + i, -3), new Vector3(-2 + 2 * i, 0.1f));
+		Run(0.1f);
+		Assert.All(Enumerable.Range(0, 3), i => Assert.Equal(3, GameObject.Find("эклер " + i).transform.childCount));
+		var button = GameObject.Find("button");
+		Assert.NotNull(button);
+		GameObject.Find("украшения").GetComponent<DragIngridientInEkler>().nextscene();
+		Run(0.1f);
+		Assert.Equal("Eating", Scene);
+		Assert.True(EatingController.ekler);
+		Assert.NotNull(GameObject.Find("Блюдо"));
+		EatingController.ekler = false;
+	}
+
+	static Animator Tappable(string name, float x, float y, string tag = "Untagged")
+	{
+		var a = Events(name, x, y);
+		a.tag = tag;
+		a.gameObject.AddComponent<BoxCollider2D>();
+		return a;
+	}
+
+	static void BuildBiscuit()
+	{
+		MainCamera();
+		var b = Add<Biscuit>("Biscuit");
+		var ready = (0.5f, "ActiveTap");
+		b.egsList = new List<GameObject> { Anim("яйца в миске").gameObject, Anim("яйца в миске 1").gameObject };
+		for (int i = 0; i < 2; i++)
+		{
+			var egg = Events("яйцо " + i, -8 + 2 * i, -3).Clip("egsBiscuit", 1, ready);
+			egg.tag = "egs";
+			egg.gameObject.AddComponent<CircleCollider2D>();
+		}
+		Tappable("сахарница", -4, -3, "sugar");
+		b.SugarAnimator = Events("sugar").Clip("sugarBiscuit", 1, ready);
+		b.Mixer = Tappable("mixer", -2, -3).Clip("mixer", 1, ready).Clip("upgrademixer", 1, (0.5f, "EndUpgradeMixer")).Clip("mixingtesto", 1, (0.3f, "DoughMix"), ready);
+		Obj("maslo", -4, -6, "bootter", typeof(SpriteRenderer), typeof(PolygonCollider2D), typeof(Rigidbody2D)).transform.localScale = new Vector3(3, 1, 1);
+		b.ButterAnimator = Anim("butter");
+		Tappable("солонка", 0, -3, "sol");
+		b.Salt = Events("salt").Clip("saltBiscuit", 1, ready);
+		Tappable("мука", 2, -3, "muka");
+		b.Flour = Events("flour").Clip("flourBiscuit", 1, (1, "flourBiscuit"));
+		Obj("мука в миске", 0, 0, "flour", typeof(Animator));
+		Tappable("сода", 4, -3);
+		b.Soda = Events("soda").Clip("sodaBiscuit", 1, (0.3f, "Soda"), ready);
+		b.SodaEffect = Obj("soda effect");
+		b.SodaEffect.SetActive(false);
+		Tappable("лимон", 6, -3);
+		b.Lime = Events("lime").Clip("lime", 1, (1, "EndLime"));
+		b.Icebox = Tappable("холодильник", 6, 3).Clip("icedooropen", 1, ready);
+		b.Miska = Tappable("миска", -6, 3, "miska").Clip("miscainicebox", 1, (0.5f, "IceBoxCloseDoor"), ready);
+		b.LinePart = Obj("line", 0, 0, "Untagged", typeof(LineParticle));
+		b.minute = Obj("minute", 0, 0, "Untagged", typeof(TextMesh), typeof(MeshRenderer));
+		b.secund = Obj("secund", 0, 0, "Untagged", typeof(TextMesh), typeof(MeshRenderer));
+		b.dot = Obj("dot", 0, 0, "Untagged", typeof(TextMesh), typeof(MeshRenderer));
+		b.plus = Target("plus", 2, 3); b.minus = Target("minus", 4, 3);
+		b.enter = Obj("enter", 4, 5, "Untagged", typeof(SpriteRenderer));
+		b.Timer = Obj("timer");
+	}
+
+	[Fact]
+	public void Biscuit_goes_from_the_eggs_to_the_timer_which_wraps_and_turns_green_at_25()
+	{
+		Biscuit.EnterCollider = 0;
+		Player.Register("biscuit", () => BuildBiscuit());
+		Player.Load("biscuit");
+		Run(0.1f);
+		TapOn("яйцо 0", 0.6f);
+		TapOn("яйцо 1", 0.6f);
+		TapOn("сахарница", 0.6f);
+		TapOn("mixer", 0.6f);
+		Assert.Equal(Biscuit.Stage.butter, Biscuit.Instance.Action);
+		TapOn("maslo", 0.1f);
+		for (int i = 1; i <= 5; i++)
+			Sweep(0, new Vector3(-5.5f + 0.5f * i, -4), new Vector3(-5.5f + 0.5f * i, -8));
+		Assert.False(Biscuit.ActiveTap);
+		foreach (var piece in GameObject.FindGameObjectsWithTag("butterCol").Take(3))
+			piece.transform.position = new Vector3(-6 - 3 * piece.GetComponent<PolygonCollider2D>().points.Average(p => p.x), 3);
+		Run(0.1f);
+		Assert.True(Biscuit.ActiveTap);
+		TapOn("солонка", 0.6f);
+		TapOn("мука", 2.7f);
+		TapOn("сода", 0.6f);
+		Assert.True(GameObject.Find("soda effect") != null);
+		TapOn("лимон", 2);
+		Assert.Equal(Biscuit.Stage.mixingdough, Biscuit.Instance.Action);
+		TapOn("mixer", 0.6f);
+		Assert.Null(GameObject.FindWithTag("flour"));
+		TapOn("холодильник", 0.6f);
+		TapOn("миска", 0.6f);
+		Assert.Equal(Biscuit.Stage.timer, Biscuit.Instance.Action);
+		var minute = GameObject.Find("minute").GetComponent<TextMesh>();
+		TapOn("minus", 0.1f);
+		Assert.Equal("60", minute.text);
+		TapOn("plus", 0.1f);
+		Assert.Equal("00", minute.text);
+		for (int i = 0; i < 5; i++) TapOn("plus", 0.1f);
+		Assert.Equal("25", minute.text);
+		Assert.Equal(new Color32(0, 255, 0, 255).ToString(), ((Color32)minute.color).ToString());
+		bool shown = GameObject.Find("enter").GetComponent<SpriteRenderer>().enabled;
+		Run(0.3f);
+		Assert.NotEqual(shown, GameObject.Find("enter").GetComponent<SpriteRenderer>().enabled);
+	}
 }

@@ -3,7 +3,7 @@ using Xunit;
 
 public class SplashAndMenuTests : Host
 {
-	Menu BuildMenu()
+	internal static Menu BuildMenu()
 	{
 		MainCamera();
 		var menu = Add<Menu>("Menu");
