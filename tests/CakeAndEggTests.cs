@@ -4,34 +4,6 @@ using Xunit;
 
 public class CakeAndEggTests : Host
 {
-	static AudioSource Source(string name) => Add<AudioSource>(name);
-
-	static GameObject[] Drops() => new[] { Drop(-4, -3), Drop(-2, -3), Drop(0, -3) };
-
-	static GameObject Drop(float x, float y)
-	{
-		var drop = Obj("капля", x, y, "Untagged", typeof(SpriteRenderer));
-		drop.GetComponent<SpriteRenderer>().enabled = false;
-		return drop;
-	}
-
-	static void Step(string name, float seconds)
-	{
-		Tap(GameObject.Find(name));
-		Run(seconds);
-	}
-
-	/// <summary>Three taps on the bowl splash three drops, and the sponge wipes them.</summary>
-	static void SplashStirAndWipe(float stirSeconds)
-	{
-		var bowl = GameObject.Find("миска");
-		for (int i = 0; i < 3; i++) { Tap(bowl); Run(1.3f); }
-		Stir(new Vector3(0, -1, 0), stirSeconds);
-		Tap(Camera.main.gameObject);
-		Sweep(0.3f, new Vector3(4, -3), new Vector3(-4, -3), new Vector3(-2, -3), new Vector3(0, -3));
-		Run(0.1f);
-	}
-
 	internal static level2 BuildLevel2()
 	{
 		MainCamera();

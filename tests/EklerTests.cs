@@ -72,12 +72,6 @@ public class EklerTests : Host
 		return e;
 	}
 
-	static void TapOn(string name, float wait)
-	{
-		Tap(GameObject.Find(name));
-		Run(wait);
-	}
-
 	/// <summary>Holds the pointer down and moves it diagonally back and forth.</summary>
 	static void SwipeFor(float seconds)
 	{
@@ -97,14 +91,14 @@ public class EklerTests : Host
 		Player.Register("ekler", () => BuildEkler());
 		Player.Load("ekler");
 		Run(0.1f);
-		TapOn("water", 0.1f);
+		Step("water", 0.1f);
 		Assert.True(Logged("sound: hp-79"));
-		TapOn("кувшин", 1.2f);
+		Step("кувшин", 1.2f);
 		Assert.Equal(3, Ekler.action);
 		Run(0.5f);
-		TapOn("water", 2);
+		Step("water", 2);
 		Assert.Equal(7, Ekler.action);
-		TapOn("maslo", 0.2f);
+		Step("maslo", 0.2f);
 		Assert.Equal(8, Ekler.action);
 		for (int i = 1; i <= 5; i++)
 			Sweep(0, new Vector3(-5.5f + 0.5f * i, -4), new Vector3(-5.5f + 0.5f * i, -8));
@@ -114,37 +108,37 @@ public class EklerTests : Host
 		Run(1);
 		Assert.Equal(3, Ekler.EnterCollider);
 		Assert.Equal(9, Ekler.action);
-		TapOn("солонка", 1.2f);
+		Step("солонка", 1.2f);
 		Assert.Equal(12, Ekler.action);
-		TapOn("выключатель", 3.2f);
+		Step("выключатель", 3.2f);
 		Assert.Equal(14, Ekler.action);
-		TapOn("muka", 2);
+		Step("muka", 2);
 		Assert.Equal(21, Ekler.action);
 		SwipeFor(4);
 		Assert.Equal(23, Ekler.action);
 		Assert.True(Logged("sound: hp-85"));
-		TapOn("выключатель", 0.2f);
+		Step("выключатель", 0.2f);
 		Assert.Equal(25, Ekler.action);
-		for (int i = 0; i < 5; i++) TapOn("egs_" + i, 0.8f);
+		for (int i = 0; i < 5; i++) Step("egs_" + i, 0.8f);
 		Assert.Equal(30, Ekler.action);
 		SwipeFor(1.5f);
 		Assert.Equal(33, Ekler.action);
-		TapOn("шприц", 1.5f);
+		Step("шприц", 1.5f);
 		Assert.Equal(36, Ekler.action);
-		TapOn("протвень", 1.2f);
+		Step("протвень", 1.2f);
 		Assert.Equal(40, Ekler.action);
-		TapOn("minus", 0.1f);
+		Step("minus", 0.1f);
 		Assert.Equal("60", GameObject.Find("minutes").GetComponent<TextMesh>().text);
-		TapOn("plus", 0.1f);
+		Step("plus", 0.1f);
 		Assert.Equal("00", GameObject.Find("minutes").GetComponent<TextMesh>().text);
-		for (int i = 0; i < 5; i++) TapOn("plus", 0.1f);
+		for (int i = 0; i < 5; i++) Step("plus", 0.1f);
 		Assert.Equal("25", GameObject.Find("minutes").GetComponent<TextMesh>().text);
-		TapOn("start", 8);
+		Step("start", 8);
 		Assert.Equal(43, Ekler.action);
 		Assert.True(GameObject.Find("эклер") != null);
-		TapOn("протвень", 1.2f);
+		Step("протвень", 1.2f);
 		Assert.Equal(46, Ekler.action);
-		TapOn("шприц", 3.5f);
+		Step("шприц", 3.5f);
 		Assert.Equal(53, Ekler.action);
 		Assert.True(GameObject.Find("крем 2") != null);
 		Run(2);
@@ -187,7 +181,7 @@ public class EklerTests : Host
 		});
 		Player.Load("EklerDecoration");
 		Run(0.1f);
-		for (int i = 0; i < 3; i++) TapOn("сахарная пудра", 1.2f);
+		for (int i = 0; i < 3; i++) Step("сахарная пудра", 1.2f);
 		Run(2.5f);
 		Assert.Equal(1, GameObject.Find("эклер 2").transform.Find("сахар").GetComponent<SpriteRenderer>().color.a, 2);
 		Assert.NotNull(GameObject.Find("украшения"));
@@ -260,12 +254,12 @@ public class EklerTests : Host
 		Player.Register("biscuit", () => BuildBiscuit());
 		Player.Load("biscuit");
 		Run(0.1f);
-		TapOn("яйцо 0", 0.6f);
-		TapOn("яйцо 1", 0.6f);
-		TapOn("сахарница", 0.6f);
-		TapOn("mixer", 0.6f);
+		Step("яйцо 0", 0.6f);
+		Step("яйцо 1", 0.6f);
+		Step("сахарница", 0.6f);
+		Step("mixer", 0.6f);
 		Assert.Equal(Biscuit.Stage.butter, Biscuit.Instance.Action);
-		TapOn("maslo", 0.1f);
+		Step("maslo", 0.1f);
 		for (int i = 1; i <= 5; i++)
 			Sweep(0, new Vector3(-5.5f + 0.5f * i, -4), new Vector3(-5.5f + 0.5f * i, -8));
 		Assert.False(Biscuit.ActiveTap);
@@ -273,23 +267,23 @@ public class EklerTests : Host
 			piece.transform.position = new Vector3(-6 - 3 * piece.GetComponent<PolygonCollider2D>().points.Average(p => p.x), 3);
 		Run(0.1f);
 		Assert.True(Biscuit.ActiveTap);
-		TapOn("солонка", 0.6f);
-		TapOn("мука", 2.7f);
-		TapOn("сода", 0.6f);
+		Step("солонка", 0.6f);
+		Step("мука", 2.7f);
+		Step("сода", 0.6f);
 		Assert.True(GameObject.Find("soda effect") != null);
-		TapOn("лимон", 2);
+		Step("лимон", 2);
 		Assert.Equal(Biscuit.Stage.mixingdough, Biscuit.Instance.Action);
-		TapOn("mixer", 0.6f);
+		Step("mixer", 0.6f);
 		Assert.Null(GameObject.FindWithTag("flour"));
-		TapOn("холодильник", 0.6f);
-		TapOn("миска", 0.6f);
+		Step("холодильник", 0.6f);
+		Step("миска", 0.6f);
 		Assert.Equal(Biscuit.Stage.timer, Biscuit.Instance.Action);
 		var minute = GameObject.Find("minute").GetComponent<TextMesh>();
-		TapOn("minus", 0.1f);
+		Step("minus", 0.1f);
 		Assert.Equal("60", minute.text);
-		TapOn("plus", 0.1f);
+		Step("plus", 0.1f);
 		Assert.Equal("00", minute.text);
-		for (int i = 0; i < 5; i++) TapOn("plus", 0.1f);
+		for (int i = 0; i < 5; i++) Step("plus", 0.1f);
 		Assert.Equal("25", minute.text);
 		Assert.Equal(new Color32(0, 255, 0, 255).ToString(), ((Color32)minute.color).ToString());
 		bool shown = GameObject.Find("enter").GetComponent<SpriteRenderer>().enabled;

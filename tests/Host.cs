@@ -91,6 +91,36 @@ public abstract class Host
 		Player.Frame();
 	}
 
+	protected static AudioSource Source(string name) => Add<AudioSource>(name);
+
+	/// <summary>The three hidden drops that splashes show, below the bowl.</summary>
+	protected static GameObject[] Drops() => new[] { Drop(-4, -3), Drop(-2, -3), Drop(0, -3) };
+
+	static GameObject Drop(float x, float y)
+	{
+		var drop = Obj("капля", x, y, "Untagged", typeof(SpriteRenderer));
+		drop.GetComponent<SpriteRenderer>().enabled = false;
+		return drop;
+	}
+
+	/// <summary>Taps the object of that name and runs on for the given seconds.</summary>
+	protected static void Step(string name, float seconds)
+	{
+		Tap(GameObject.Find(name));
+		Run(seconds);
+	}
+
+	/// <summary>Three taps on the bowl splash three drops, stirring goes on for the given seconds, and the sponge wipes the drops.</summary>
+	protected static void SplashStirAndWipe(float stirSeconds)
+	{
+		var bowl = GameObject.Find("миска");
+		for (int i = 0; i < 3; i++) { Tap(bowl); Run(1.3f); }
+		Stir(new Vector3(0, -1, 0), stirSeconds);
+		Tap(Camera.main.gameObject);
+		Sweep(0.3f, new Vector3(4, -3), new Vector3(-4, -3), new Vector3(-2, -3), new Vector3(0, -3));
+		Run(0.1f);
+	}
+
 	protected static void Run(float seconds) => Player.Run(seconds);
 
 	protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;

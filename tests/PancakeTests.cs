@@ -5,8 +5,6 @@ using Xunit;
 
 public class PancakeTests : Host
 {
-	static AudioSource Source(string name) => Add<AudioSource>(name);
-
 	internal static level1 BuildLevel1()
 	{
 		MainCamera();
@@ -18,7 +16,7 @@ public class PancakeTests : Host
 		l.mloshka = Obj("mloshka", 0, 0, "Untagged", typeof(Animator), typeof(SpriteRenderer));
 		l.testo = Obj("testo", 0, 0, "Untagged", typeof(SpriteRenderer));
 		l.loshkaAudio = Source("loshka"); l.gubkaAudio = Source("gubkaAudio");
-		l.kapli = new[] { Drop(-4, -3), Drop(-2, -3), Drop(0, -3) };
+		l.kapli = Drops();
 		l.gubka = Obj("губка", 4, -3, "Untagged", typeof(BoxCollider));
 		Obj("muka", -5, 2, "muka", typeof(BoxCollider));
 		Obj("солонка", -3, 2, "sol", typeof(BoxCollider));
@@ -30,20 +28,6 @@ public class PancakeTests : Host
 		return l;
 	}
 
-	static GameObject Drop(float x, float y)
-	{
-		var drop = Obj("капля", x, y, "Untagged", typeof(SpriteRenderer));
-		drop.GetComponent<SpriteRenderer>().enabled = false;
-		return drop;
-	}
-
-	/// <summary>Taps a step's ingredient and waits until its animation and the helper's joy let the next step in.</summary>
-	static void Step(string name, float seconds)
-	{
-		Tap(GameObject.Find(name));
-		Run(seconds);
-	}
-
 	static void Pour(float seconds)
 	{
 		Tap(Camera.main.gameObject);
@@ -53,8 +37,7 @@ public class PancakeTests : Host
 	[Fact]
 	public void Batter_goes_through_its_eight_steps_and_loads_plita()
 	{
-		level1 level = null;
-		Player.Register("level1", () => level = BuildLevel1());
+		Player.Register("level1", () => BuildLevel1());
 		Player.Load("level1");
 		Run(0.5f);
 		Assert.True(Logged("sound: hp-2"));
@@ -71,15 +54,7 @@ public class PancakeTests : Host
 		Assert.Equal(7, level1.deystivie);
 		Assert.Null(GameObject.Find("яйцо 1"));
 		Run(3.1f);
-		var bowl = GameObject.Find("миска");
-		for (int i = 0; i < 3; i++) { Tap(bowl); Run(1.3f); }
-		Assert.All(level.kapli, d => Assert.True(d.GetComponent<SpriteRenderer>().enabled));
-		Stir(new Vector3(0, -1, 0), 5.1f);
-		Assert.Equal(8, level1.deystivie);
-		Tap(Camera.main.gameObject);
-		Assert.True(GameObject.Find("губка") != null);
-		Sweep(0.3f, new Vector3(4, -3), new Vector3(-4, -3), new Vector3(-2, -3), new Vector3(0, -3));
-		Run(0.1f);
+		SplashStirAndWipe(5.1f);
 		Assert.Equal("plita", Scene);
 	}
 
