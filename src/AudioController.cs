@@ -24,7 +24,9 @@ public static class AudioController
 			streams.Clear();
 		}
 		// Streams that have finished are freed before a new one is made.
-		streams.RemoveAll(s => { if (!s.isPlaying) Object.Destroy(s); return !s.isPlaying; });
+		foreach (AudioSource finished in streams.FindAll(s => !s.isPlaying))
+			Object.Destroy(finished);
+		streams.RemoveAll(s => !s.isPlaying);
 		AudioSource source = holder.AddComponent<AudioSource>();
 		source.clip = clip;
 		source.Play();

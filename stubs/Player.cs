@@ -77,7 +77,7 @@ namespace UnityEngine
 			foreach (var co in coroutines.ToList())
 			{
 				if (co.done || !co.owner || !co.owner.gameObject.activeInHierarchy) { coroutines.Remove(co); continue; }
-				if (co.yieldFrame < Time.frameCount && Time.now >= co.waitUntil - 1e-6 && (co.waitFor == null || co.waitFor.done)) Step(co);
+				if (co.yieldFrame < Time.frameCount && Time.now >= co.waitUntil - 1e-6) Step(co);
 			}
 			DG.Tweening.DOTween.Step(dt);
 			Animator.Step(dt);
@@ -170,7 +170,6 @@ namespace UnityEngine
 			catch (Exception e) { co.done = true; LogException(e); return; }
 			co.yieldFrame = Time.frameCount;
 			co.waitUntil = co.routine.Current is WaitForSeconds w ? Time.now + w.seconds : 0;
-			co.waitFor = co.routine.Current as Coroutine;
 		}
 
 		static void EndOfFrame()

@@ -11,7 +11,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 		public static Camera main => Player.Scene().Where(g => g.tag == "MainCamera" && g.activeInHierarchy)
 			.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
@@ -119,7 +118,6 @@ namespace UnityEngine
 	{
 		internal string state;
 		public float length { get; internal set; }
-		public float normalizedTime { get; internal set; }
 		public bool IsName(string name) => state == name;
 	}
 
@@ -153,8 +151,7 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
 		{
-			float length = clips.TryGetValue(state, out var c) ? c.length : 1;
-			return new AnimatorStateInfo { state = state, length = length, normalizedTime = stateTime / length };
+			return new AnimatorStateInfo { state = state, length = clips.TryGetValue(state, out var c) ? c.length : 1 };
 		}
 
 		internal static void Step(float dt)

@@ -87,7 +87,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		Transform ownTransform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
@@ -232,7 +231,6 @@ namespace UnityEngine
 		internal bool done;
 		internal int yieldFrame;
 		internal double waitUntil;
-		internal Coroutine waitFor;
 	}
 	public class WaitForSeconds : YieldInstruction
 	{
@@ -263,7 +261,6 @@ namespace UnityEngine
 				rotation = worldRotation;
 			}
 		}
-		public Transform root => parentTransform == null ? this : parentTransform.root;
 
 		public Vector3 position
 		{
@@ -297,7 +294,6 @@ namespace UnityEngine
 		internal static double now;
 		public static float time => (float)now;
 		public static float deltaTime { get; internal set; }
-		public static float fixedDeltaTime => deltaTime;
 		public static int frameCount { get; internal set; }
 	}
 
@@ -310,8 +306,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) => button == 0 && pressed && !previousPressed;
 		public static bool GetMouseButtonUp(int button) => button == 0 && !pressed && previousPressed;
 		/// <summary>"Mouse X" is the pointer's sideways move since the last frame, scaled as a mouse delta.</summary>
-		public static float GetAxis(string axisName) =>
-			axisName == "Mouse X" ? (position.x - previousPosition.x) * 0.1f : axisName == "Mouse Y" ? (position.y - previousPosition.y) * 0.1f : 0;
+		public static float GetAxis(string axisName) => axisName == "Mouse X" ? (position.x - previousPosition.x) * 0.1f : 0;
 		internal static void BeginFrame()
 		{
 			previousPressed = pressed; previousPosition = position;
@@ -332,8 +327,8 @@ namespace UnityEngine
 		public const int SystemSetting = -2;
 	}
 
-	public enum RuntimePlatform { WindowsEditor, LinuxPlayer, Android, IPhonePlayer }
-	public enum SystemLanguage { English, Russian, Polish, Italian, French, Spanish, Portuguese, German, Chinese, Unknown }
+	public enum RuntimePlatform { LinuxPlayer, Android }
+	public enum SystemLanguage { English, Russian, Polish, Italian, French, Spanish, Portuguese, German }
 
 	public static class Application
 	{
@@ -345,7 +340,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) => Player.Write(message == null ? "Null" : message.ToString());
 		public static void LogWarning(object message) => Player.Write("Warning: " + message);
-		public static void LogError(object message) => Player.Write("Error: " + message);
 	}
 
 	/// <summary>Kept in memory for the run.</summary>
@@ -354,6 +348,5 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) ? (int)v : defaultValue;
 		public static void SetInt(string key, int value) => values[key] = value;
-		public static bool HasKey(string key) => values.ContainsKey(key);
 	}
 }

@@ -22,7 +22,6 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		internal virtual Bounds Box => new Bounds(transform.position, transform.lossyScale);
-		internal bool Live => enabled && gameObject.activeInHierarchy;
 	}
 
 	public class BoxCollider2D : Collider2D
