@@ -22,7 +22,6 @@ public partial class Ekler
             //Вода в кастрюле
             case 5:
                 // The pan goes onto the stove; the water clip sends GlassEnd when the glass is back.
-                IsWater = true;
                 PanAnimator.Play("pan");
                 action = 6;
                 break;
@@ -46,11 +45,7 @@ public partial class Ekler
 
             //Плита выключена, яйца
             case 24:
-                if (IsCamSize)
-                {
-                    CamSize(0, 2.06f, -1.46f, 1, false);
-                    IsCamSize = false;
-                }
+                CamSize(0, 2.06f, -1.46f, 1, false);
                 PanAnimator.Play("panEgs");
                 IsEgsEnabled = true;
                 action = 25;
