@@ -161,7 +161,7 @@ public class blinsl : MonoBehaviour
     {
         StartCoroutine(wait());
         // Retagging frees the "blin" tag for the next pancake, which the delayed spawn creates.
-        GameObject.FindWithTag("blin").tag = "blinintarelka";
+        draggedObject.tag = "blinintarelka";
         startblin--;
         draggingItem = false;
     }

@@ -114,6 +114,7 @@ public class drawtort : MonoBehaviour
                         {
                             isMousePressed = true;
                             line.SetVertexCount(0);
+                            pointsList.Clear();
                             line.SetColors(Color.white, Color.white);
                         }
 

@@ -171,6 +171,10 @@ public class CakeAndEggTests : Host
 		Assert.Equal(d.pointsList.Count, line.positions.Length);
 		Assert.All(d.pointsList, p => Assert.True(Vector3.Distance(p, c) < 0.7f));
 		Assert.Equal(Color.white.ToString(), line.startColor.ToString());
+		// A new press on "verh" starts a new stroke: the line holds only its points.
+		Sweep(0, c, c + new Vector3(0, -0.5f));
+		Assert.Equal(d.pointsList, line.positions);
+		Assert.All(line.positions, p => Assert.True(System.Math.Abs(p.x - c.x) < 0.01f && p.y <= c.y + 0.01f));
 	}
 
 	internal static level4 BuildLevel4()

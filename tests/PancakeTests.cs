@@ -191,10 +191,13 @@ public class PancakeTests : Host
 		Player.Load("blinsl");
 		Run(0.1f);
 		Assert.False(b.btnnext.activeSelf);
-		Drag(new Vector3(-4, 0), new Vector3(3, -0.5f));
+		// Let go while it touches the plate, which has already retagged it.
+		Drag(new Vector3(-4, 0), new Vector3(3, -1.6f));
 		Run(0.1f);
 		Assert.Equal("1", b.tblin.text);
 		Run(1.1f);
+		Assert.DoesNotContain(Player.Log, l => l.StartsWith("Exception"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("blin"));
 		Drag(new Vector3(-4, 0), new Vector3(3, -0.4f));
 		Run(0.1f);
 		Assert.Equal("0", b.tblin.text);
