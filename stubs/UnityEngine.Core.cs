@@ -158,7 +158,8 @@ namespace UnityEngine
 				copy.ownTransform = to;
 			}
 			map[from] = to;
-			to.localPosition = from.localPosition; to.localRotation = from.localRotation; to.localScale = from.localScale;
+			// A clone made without a parent starts at the original's world position and rotation.
+			to.localPosition = parent == null ? from.position : from.localPosition; to.localRotation = parent == null ? from.rotation : from.localRotation; to.localScale = from.localScale;
 			if (parent != null) { to.parentTransform = parent; parent.children.Add(to); }
 			foreach (var c in source.components.Where(c => !(c is Transform)))
 			{

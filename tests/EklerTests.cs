@@ -33,7 +33,7 @@ public class EklerTests : Host
 			.Clip("cream", 1, (1, "Pena")).Clip("cream1", 1, (1, "Pena1")).Clip("cream2", 1, (1, "Pena2"));
 		e.OvenDoorAnimator = Anim("oven door");
 		e.OvenTrayAnimator = Events("tray").Clip("OvenTray", 1, (1, "OvenTrayEnd")).Clip("OvenTabble", 1, (1, "CloseDoor"));
-		e.MasloGameObjectб = Obj("тарелка масла");
+		e.MasloGameObjectб = Obj("тарелка масла", -5, -7);
 		e.Smoke = Hidden("smoke"); e.FireGameObject = Hidden("fire"); e.BubbleGameObject = Hidden("bubbles");
 		e.LinePart = Obj("line", 0, 0, "Untagged", typeof(LineParticle));
 		e.SpoonGameObject = Anim("spoon").gameObject;
@@ -60,6 +60,7 @@ public class EklerTests : Host
 		Target("шприц", 2, -3); Target("протвень", 4, -3);
 		var butter = Obj("maslo", -4, -6, "bootter", typeof(SpriteRenderer), typeof(PolygonCollider2D), typeof(Rigidbody2D));
 		butter.transform.localScale = new Vector3(3, 1, 1);
+		butter.transform.parent = e.MasloGameObjectб.transform;
 		for (int i = 0; i < 5; i++)
 		{
 			var egg = Events("egs_" + i, -8 + 2 * i, 6);
@@ -103,6 +104,7 @@ public class EklerTests : Host
 		for (int i = 1; i <= 5; i++)
 			Sweep(0, new Vector3(-5.5f + 0.5f * i, -4), new Vector3(-5.5f + 0.5f * i, -8));
 		Assert.Equal(6, GameObject.FindGameObjectsWithTag("butterCol").Length);
+		Assert.All(GameObject.FindGameObjectsWithTag("butterCol"), p => Assert.Equal(new Vector3(-4, -6), p.transform.position));
 		foreach (var piece in GameObject.FindGameObjectsWithTag("butterCol").Take(3))
 			piece.transform.position = new Vector3(-6 - 3 * piece.GetComponent<PolygonCollider2D>().points.Average(p => p.x), 3);
 		Run(1);
@@ -223,7 +225,9 @@ public class EklerTests : Host
 		Tappable("сахарница", -4, -3, "sugar");
 		b.SugarAnimator = Events("sugar").Clip("sugarBiscuit", 1, ready);
 		b.Mixer = Tappable("mixer", -2, -3).Clip("mixer", 1, ready).Clip("upgrademixer", 1, (0.5f, "EndUpgradeMixer")).Clip("mixingtesto", 1, (0.3f, "DoughMix"), ready);
-		Obj("maslo", -4, -6, "bootter", typeof(SpriteRenderer), typeof(PolygonCollider2D), typeof(Rigidbody2D)).transform.localScale = new Vector3(3, 1, 1);
+		var butter = Obj("maslo", -4, -6, "bootter", typeof(SpriteRenderer), typeof(PolygonCollider2D), typeof(Rigidbody2D)).transform;
+		butter.localScale = new Vector3(3, 1, 1);
+		butter.parent = Obj("тарелка масла", -5, -7).transform;
 		b.ButterAnimator = Anim("butter");
 		Tappable("солонка", 0, -3, "sol");
 		b.Salt = Events("salt").Clip("saltBiscuit", 1, ready);
