@@ -15,7 +15,7 @@ public class Biscuit : MonoBehaviour
 	public GameObject LinePart,SodaEffect;
 	Vector3 pressmouse;
 	public static int EnterCollider;
-	bool IsPressed,IsSlicer;
+	bool IsPressed,IsSlicer,IsBlink;
 	public static Biscuit Instance {
 		set;get;
 	}
@@ -276,8 +276,8 @@ public class Biscuit : MonoBehaviour
 	#region TimerConfirm
 	/// <summary>
 	/// At 25 the digits turn green and the enter sprite toggles every 0.3 s, calling itself again
-	/// while the value stays 25. Any other value turns the digits red, hides enter and ends the
-	/// loop.
+	/// while the value stays 25; IsBlink keeps it to one loop when 25 comes back while a blink is
+	/// pending. Any other value turns the digits red, hides enter and ends the loop.
 	/// </summary>
 	void TimerConfirm()
 	{
@@ -286,8 +286,12 @@ public class Biscuit : MonoBehaviour
 			minute.GetComponent<TextMesh>().color = new Color32(0,255,0,255);
 			dot.GetComponent<TextMesh>().color = new Color32(0,255,0,255);
 			secund.GetComponent<TextMesh>().color = new Color32(0,255,0,255);
+			if(IsBlink)
+				return;
+			IsBlink = true;
 			DOVirtual.DelayedCall(0.3f, () =>
 			{
+				IsBlink = false;
 				if(enter.GetComponent<SpriteRenderer>().enabled)
 				{
 					enter.GetComponent<SpriteRenderer>().enabled = false;

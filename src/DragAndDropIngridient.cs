@@ -58,7 +58,7 @@ public class DragAndDropIngridient : MonoBehaviour {
         {
             // The first collider hit is dragged, whichever object it belongs to, so touchOffset
             // and startpos describe that object rather than this one.
-            RaycastHit2D[] touches = Physics2D.RaycastAll(inputPosition, inputPosition, 0.5f);
+            RaycastHit2D[] touches = Physics2D.RaycastAll(inputPosition, Vector2.zero, 0.5f);
             if (touches.Length > 0)
             {
                 var hit = touches[0];

@@ -59,7 +59,7 @@ public class DragIngridientInEkler : MonoBehaviour
 				if (draggingItem) {
 						draggedObject.transform.position = inputPosition + touchOffset;
 				} else {
-						RaycastHit2D[] touches = Physics2D.RaycastAll (inputPosition, inputPosition, 0.5f);
+						RaycastHit2D[] touches = Physics2D.RaycastAll (inputPosition, Vector2.zero, 0.5f);
 							
 						if (touches.Length > 0) {
 								RaycastHit2D hit = touches [0];

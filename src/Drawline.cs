@@ -84,10 +84,9 @@ public class Drawline : MonoBehaviour
                     if (hit.collider.gameObject.name == "блин2")
                     {
                         isMousePressed = true;
-                        // Each new press clears the visible line, but pointsList keeps earlier
-                        // points, so the vertex count set below jumps back to the full list size
-                        // on the next added point.
+                        // Each new press starts a new stroke: the line and its points are cleared.
                         line.SetVertexCount(0);
+                        pointsList.Clear();
                         
                         line.SetColors(colorsirop, colorsirop);
 

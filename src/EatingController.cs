@@ -167,8 +167,7 @@ public class EatingController : MonoBehaviour
                 DontDest.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
             }
 
-            // An all-zero quaternion is not a valid rotation.
-            DontDest.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            DontDest.transform.localRotation = Quaternion.identity;
             DontDest.transform.localPosition = new Vector3(0f, 0f, 0);
             DontDest.SetActive(true);
             peppa.Play("eating_cake");
@@ -251,7 +250,7 @@ public class EatingController : MonoBehaviour
             DontDest.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
         }
 
-        DontDest.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        DontDest.transform.localRotation = Quaternion.identity;
         DontDest.transform.localPosition = new Vector3(0f, 0f, 0);
         DontDest.SetActive(true);
         peppa.Play("eating_cake");

@@ -17,7 +17,7 @@ public partial class Ekler : MonoBehaviour
     public float Timer;
     private Vector3 pressmouse;
     private byte colorsg = 255;
-    private bool IsWater, IsPressed, IsSlicer, IsKnifeSize, IsSwitch, IsSwipeSpoonColor, IsTimer, IsCamSize, IsFirstJug;
+    private bool IsWater, IsPressed, IsSlicer, IsKnifeSize, IsSwitch, IsSwipeSpoonColor, IsTimer, IsCamSize, IsFirstJug, IsBlink;
     private int countbubles, loops, minutes;
     private GameObject Egs;
     
@@ -167,12 +167,12 @@ public partial class Ekler : MonoBehaviour
         //Лопать пузыри
         if (gesture.pickedObject.tag == "bubble")
         {
-            InstBubble = gesture.pickedObject;
+            GameObject bubble = InstBubble = gesture.pickedObject;
             gesture.pickedObject.transform.DOScale(0, 0.2f).OnComplete(delegate
             {
                 DOVirtual.DelayedCall(1, delegate
                 {
-                    Destroy(InstBubble);
+                    Destroy(bubble);
                 });
             });
 
@@ -336,7 +336,7 @@ public partial class Ekler : MonoBehaviour
 
     /// <summary>
     /// At 25 this reschedules itself every 0.3 s to blink Enter; the loop stops only when minutes
-    /// leaves 25. Each press landing on 25 starts another loop, so blinks can stack.
+    /// leaves 25. IsBlink keeps it to one loop when a press lands on 25 while a blink is pending.
     /// </summary>
     private void TimerOven()
     {
@@ -345,8 +345,12 @@ public partial class Ekler : MonoBehaviour
             Minutes.color = new Color32(0, 255, 0, 255);
             Secund.color = new Color32(0, 255, 0, 255);
             Dot.color = new Color32(0, 255, 0, 255);
+            if (IsBlink)
+                return;
+            IsBlink = true;
             DOVirtual.DelayedCall(0.3f, delegate
             {
+                IsBlink = false;
                 if (Enter.GetComponent<SpriteRenderer>().enabled)
                 {
                     Enter.GetComponent<SpriteRenderer>().enabled = false;
@@ -368,14 +372,14 @@ public partial class Ekler : MonoBehaviour
     }
 
     /// <summary>
-    /// Stirring at step 21 runs only while Timers() stays at or under 10; Timers() also advances
-    /// the clock, so it is called several times per swipe.
+    /// Stirring at step 21 runs only while Timer stays at or under 10; each swipe callback that
+    /// moves the spoon advances the clock once through Timers().
     /// </summary>
     private void Swipe(Gesture gesture)
     {
         if (action == 21)
         {
-            if (Timers() <= 10)
+            if (Timer <= 10)
             {
                 // A zero swipe angle is treated as no movement and freezes the spoon animation in
                 // place.
@@ -500,7 +504,7 @@ public partial class Ekler : MonoBehaviour
 
         // After two seconds of stirring the water fades once to the dough colour;
         // IsSwipeSpoonColor keeps it to one tween.
-        if (Timers() >= 2 && IsSwipeSpoonColor && action == 21)
+        if (Timer >= 2 && IsSwipeSpoonColor && action == 21)
         {
             DOTween.To(() => WaterPan.GetComponent<SpriteRenderer>().color, x =>
             WaterPan.GetComponent<SpriteRenderer>().color = x, new Color32(245, 255, 150, 250), 3);

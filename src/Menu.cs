@@ -51,9 +51,10 @@ public class Menu : MonoBehaviour {
 				#endregion
 			}
 		} else {
-			if (GameSettings.IsSoundsEnabled ())
+			if (GameSettings.IsSoundsEnabled ()) {
 				pepaAnim.SetTrigger ("idle_talk");
-			AudioController.PlaySound ("hp-35");
+				AudioController.PlaySound ("hp-35");
+			}
 		}
 		pepamom.Play("idle");
 		// Resets the shared counter each time the menu opens.

@@ -53,6 +53,7 @@ public class arrow : MonoBehaviour
 
     private Vector3 startpos; // начальный размер элемента
     private GameObject element; // элемент который выполянет роль стрелки на уровне
+    private GameObject pulseelement; // the object the running pulse started on, whose size startpos holds
 
     void Start()
     {
@@ -97,6 +98,9 @@ public class arrow : MonoBehaviour
             // before the next hint therefore counts from the end of the pulse, so hints repeat
             // roughly every 6.2 s while the player stays idle.
             timer = 0; // в это время убираем таймер
+            // The level methods above may have pointed element at the next step's object; the
+            // pulse stays on its own.
+            element = pulseelement;
 
             // The pulse is six 0.2 s phases (grow, back, grow, back, grow, back), so it lasts 1.2
             // s in total. The phase bounds are compared against elapsed seconds, so the number of
@@ -156,6 +160,7 @@ public class arrow : MonoBehaviour
         if (startscale) // мы записываем первоначальный размер Объекта для того чтобы на последнем этапе вернуть объект к его изначальному размер как на уровне
         {
             startpos = element.transform.localScale;
+            pulseelement = element;
             Debug.Log(startpos);
         }
 

@@ -151,6 +151,7 @@ public class level1 : MonoBehaviour
 		activepodskazka = true;
 		soundkap = true;
 		playsoundrazmes = true;
+		gubkasound = true;
 
 
 
@@ -622,11 +623,11 @@ public class level1 : MonoBehaviour
 			}
 		}
 	}
-	IEnumerator WaitSound()
+	IEnumerator WaitSound(int next = 0)
 	{
-		// The prompt length is chosen by the step at the time this starts. Callers start it right
-		// after playing the matching clip.
-		switch (deystivie)
+		// The prompt length is chosen by the step at the time this starts, plus next for the
+		// prompt of a step that has not begun yet. Callers start it right after playing the clip.
+		switch (deystivie + next)
 		{
 			case 1:
 			{
@@ -713,7 +714,7 @@ public class level1 : MonoBehaviour
 			if (GameSettings.IsSoundsEnabled())
 			{
 				AudioController.PlaySound("hp-3");
-				StartCoroutine(WaitSound());
+				StartCoroutine(WaitSound(1));
 				pepaAnim.SetTrigger("idle_talk");
 			}
 		}
@@ -727,7 +728,7 @@ public class level1 : MonoBehaviour
 
 				AudioController.PlaySound("hp-4");
 				pepaAnim.SetTrigger("idle_talk");
-				StartCoroutine(WaitSound());
+				StartCoroutine(WaitSound(1));
 
 			}
 		}
@@ -741,7 +742,7 @@ public class level1 : MonoBehaviour
 			{
 				AudioController.PlaySound("hp-6");
 				pepaAnim.SetTrigger("idle_talk");
-				StartCoroutine(WaitSound());
+				StartCoroutine(WaitSound(1));
 
 			}
 		}

@@ -155,7 +155,7 @@ public class level2 : MonoBehaviour
         {
             AudioController.PlaySound("hp-36");
             peppa.SetTrigger("idle_talk");
-            StartCoroutine(WaitSound());
+            StartCoroutine(WaitSound(-1));
         }
         else
         {
@@ -599,13 +599,18 @@ public class level2 : MonoBehaviour
     /// <summary>
     /// Waits for the prompt of the current step to finish, then returns the character to idle. Wait
     /// calls this 0.8 s into Waitpeppa's 1.1 s delay, so deystvie still holds the step whose prompt
-    /// was just played. For example, step 2 plays hp-5 and waits for hp-5's length.
+    /// was just played. For example, step 2 plays hp-5 and waits for hp-5's length. Start passes
+    /// -1 for the intro, which comes before step 1.
     /// </summary>
-    IEnumerator WaitSound()
+    IEnumerator WaitSound(int next = 0)
     {
         Debug.Log("WaitSound : "+deystvie);
-        switch(deystvie)
+        switch(deystvie + next)
         {
+            case 0:
+                yield return new WaitForSeconds(LanguageAudio.GetSoundByName("hp-36").length);
+                peppa.SetTrigger("idle");
+                break;
             case 1:
                 yield return new WaitForSeconds(LanguageAudio.GetSoundByName("hp-6").length);
                 peppa.SetTrigger("idle");

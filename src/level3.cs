@@ -94,7 +94,7 @@ public class level3 : MonoBehaviour
         {
             AudioController.PlaySound("hp-6");
             peppa.SetTrigger("idle_talk");
-            StartCoroutine(WaitSound());
+            StartCoroutine(WaitSound(-1));
         }
         else activrandomanimate = true;
     }
@@ -374,7 +374,7 @@ public class level3 : MonoBehaviour
                     Destroy(GameObject.Find("яйцотень1"));
                     egs1.Play("egs2tort");
                     egsvmiske1.Play("egstort1");
-                    nameanim = egs;
+                    nameanim = egs1;
                     razrnashatie = false;
                     StartCoroutine(Wait());
                     activearrowtimer = false;
@@ -514,13 +514,18 @@ public class level3 : MonoBehaviour
 
     /// <summary>
     /// Waits for the length of the voice line belonging to the current step and then returns the
-    /// character to idle. Steps not listed only wait here if a splash is visible.
+    /// character to idle. Steps not listed only wait here if a splash is visible. Start passes -1
+    /// for the intro, which comes before step 1.
     /// </summary>
-    IEnumerator WaitSound()
+    IEnumerator WaitSound(int next = 0)
     {
         Debug.Log("waitsound" + deystvie);
-        switch (deystvie)
+        switch (deystvie + next)
         {
+            case 0:
+                yield return new WaitForSeconds(LanguageAudio.GetSoundByName("hp-6", true).length);
+                peppa.SetTrigger("idle");
+                break;
             case 1:
                 yield return new WaitForSeconds(LanguageAudio.GetSoundByName("hp-5", true).length);
                 peppa.SetTrigger("idle");

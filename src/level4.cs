@@ -54,6 +54,7 @@ public class level4 : MonoBehaviour
     bool activrandomanimate;
     bool timeact;
     bool playsound;
+    bool vyhod;
     // Start is called before the first frame update
     void Start()
     {
@@ -147,11 +148,11 @@ public class level4 : MonoBehaviour
 
 
 
-        // Runs every frame while the step is 6, starting a new Wait coroutine each frame until the
-        // scene switch ends it.
-        if (deystvie == 6)
+        // Step 6 starts the Wait that leaves the scene; vyhod keeps it to one.
+        if (deystvie == 6 && !vyhod)
         {
             StartCoroutine(Wait());
+            vyhod = true;
         }
 
         Debug.Log(deystvie);
@@ -232,9 +233,7 @@ public class level4 : MonoBehaviour
                 if (hit.collider.gameObject.name == "солонка" && deystvie == 3 && razrnashatie)
                 {
                     SolAnimator.Play("solscovoroda");
-                    // Reads the length of the egg animator's state rather than the salt shaker's
-                    // for the wait in step 3.
-                    nameanim = EgsAnimator;
+                    nameanim = SolAnimator;
                     razrnashatie = false;
                     StartCoroutine(Wait());
                     activearrowtimer = false;

@@ -94,7 +94,7 @@ public class stolegs : MonoBehaviour {
 			
 			ket.transform.position = startpos;
 			
-			ket.transform.rotation = new Quaternion (0, 0, 0, 0);
+			ket.transform.rotation = Quaternion.identity;
 			
 			// actketch makes the closing prompt and scene switch run once, even though this check
 			// repeats every frame once the timer passes 2.
@@ -115,7 +115,7 @@ public class stolegs : MonoBehaviour {
 			
 			ket.transform.position = startpos;
 			
-			ket.transform.rotation = new Quaternion (0, 0, 0, 0);
+			ket.transform.rotation = Quaternion.identity;
 			
 			
 		}
@@ -127,7 +127,7 @@ public class stolegs : MonoBehaviour {
 		
 		ket.transform.position = startpos;
 		
-		ket.transform.rotation = new Quaternion (0, 0, 0, 0);
+		ket.transform.rotation = Quaternion.identity;
 		
 		if(actketch == true){
 			AudioController.PlaySound ("hp-71");

@@ -73,8 +73,8 @@ public class stolkeks
 	float dist;
 	void Update () {
 		
-		// startpos is taken once per pick-up, from the item's position after its first dragged
-		// frame. zagl blocks another capture until the next pick-up or drop.
+		// startpos is taken once per pick-up, on the frame after it and before the item first
+		// moves. zagl blocks another capture until the next pick-up or drop.
 		if(pos == true && zagl == true){
 			startpos = draggedObject.transform.position;
 			pos = false;
@@ -149,7 +149,7 @@ public class stolkeks
 			
 			zagl = true;
 			
-			RaycastHit2D[] touches = Physics2D.RaycastAll(inputPosition, inputPosition, 0.5f);
+			RaycastHit2D[] touches = Physics2D.RaycastAll(inputPosition, Vector2.zero, 0.5f);
 			
 			if (touches.Length > 0)
 			{
@@ -164,6 +164,7 @@ public class stolkeks
 					draggingItem = true;
 					
 					draggedObject = hit.transform.gameObject;
+					pos = true;
 					
 					// The offset keeps the grabbed point under the finger instead of snapping the
 					// item's centre to it.

@@ -81,6 +81,12 @@ public class CakeAndEggTests : Host
 		Player.Register("stolkeks", () => BuildStolkeks());
 		Player.Load("stolkeks");
 		Run(0.1f);
+		// A topping let go on the frame after it was picked up stays where it was.
+		Player.Pointer(At(new Vector3(-2, -3)), true);
+		Player.Frame();
+		Player.Pointer(At(new Vector3(-2, -3)), false);
+		Player.Frame();
+		Assert.Equal(new Vector3(-2, -3), GameObject.Find("топпинг 1").transform.position);
 		Drag(new Vector3(-4, -3), new Vector3(-1.1f, 0.1f));
 		Drag(new Vector3(-2, -3), new Vector3(0, 2));
 		Drag(new Vector3(0, -3), new Vector3(3, 0));

@@ -116,7 +116,7 @@ public class EklerTests : Host
 		Assert.Equal(14, Ekler.action);
 		Step("muka", 2);
 		Assert.Equal(21, Ekler.action);
-		SwipeFor(4);
+		SwipeFor(10.5f);
 		Assert.Equal(23, Ekler.action);
 		Assert.True(Logged("sound: hp-85"));
 		Step("выключатель", 0.2f);
