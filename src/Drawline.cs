@@ -121,7 +121,7 @@ public class Drawline : MonoBehaviour
                 {
                     pointsList.Add(mousePos);
                     line.SetVertexCount(pointsList.Count);
-                    line.SetPosition(pointsList.Count - 1, (Vector3)pointsList[pointsList.Count - 1]);
+                    line.SetPosition(pointsList.Count - 1, pointsList[pointsList.Count - 1]);
                     line.SetColors(colorsirop, colorsirop);
                 }
             }
@@ -152,8 +152,8 @@ public class Drawline : MonoBehaviour
         for (int i = 0; i < linesCount - 1; i++)
         {
             myLine newLine;
-            newLine.StartPoint = (Vector3)pointsList[pointsList.Count - 2];
-            newLine.EndPoint = (Vector3)pointsList[pointsList.Count - 1];
+            newLine.StartPoint = pointsList[pointsList.Count - 2];
+            newLine.EndPoint = pointsList[pointsList.Count - 1];
             if (isLinesIntersect(oldLines[i], newLine))
                 return true;
         }

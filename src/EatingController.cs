@@ -28,7 +28,7 @@ public class EatingController : MonoBehaviour
         DontDest.name = "DontDest";
         // Instans is a copy of the dish that stays on the plate, while the original DontDest is
         // hidden until the character reaches the plate.
-        Instans = Instantiate(DontDest, new Vector3(-0.2f, 0.25f, 0), new Quaternion()) as GameObject;
+        Instans = Instantiate(DontDest, new Vector3(-0.2f, 0.25f, 0), new Quaternion());
         
         Instans.transform.parent = tortInTarelka.transform;
         DontDest.SetActive(false);

@@ -15,7 +15,7 @@ public class GetColor : MonoBehaviour {
         razreshitnalivat = false;
         selectcolor = true;
         // Keeps the screen awake while the player is drawing.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 	
 	// Update is called once per frame

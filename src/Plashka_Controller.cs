@@ -81,8 +81,8 @@ public class Plashka_Controller : MonoBehaviour
 		
 		// Converts banner pixels to camera pixels. Example: banner 640 wide, display height 1280,
 		// camera height 1280 gives 640, then 640 × 0.003125 + 0.1 = 2.1.
-		float Chislit_W = Size_Now_Banner.x / (float)DisplayMetricsAndroid.HeightPixels * (float)Camera.main.pixelHeight;
-		float Chislit_H = Size_Now_Banner.y / (float)DisplayMetricsAndroid.WidthPixels * (float)Camera.main.pixelWidth;
+		float Chislit_W = Size_Now_Banner.x / DisplayMetricsAndroid.HeightPixels * Camera.main.pixelHeight;
+		float Chislit_H = Size_Now_Banner.y / DisplayMetricsAndroid.WidthPixels * Camera.main.pixelWidth;
 
 		Plashka.GetComponent<RectTransform>().localScale = new Vector2(Chislit_W * VirabnieniyeW + 0.1f, Chislit_H * VirabnieniyeH + 0.1f);
 	}

@@ -200,7 +200,7 @@ public class level1 : MonoBehaviour
 		{
 			// The int overload of Random.Range excludes its upper bound, so this picks index 0 to
 			// 3 of nmanim.
-			pepaAnim.SetTrigger(nmanim[(int)UnityEngine.Random.Range(0, 4)]);
+			pepaAnim.SetTrigger(nmanim[UnityEngine.Random.Range(0, 4)]);
 			Debug.Log("yes");
 			activrandomanimate = false;
 			timeact = true;

@@ -121,7 +121,7 @@ public class stolkeks
 	{
 		get{ 
 			
-			return (Vector2)Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			return Camera.main.ScreenToWorldPoint (Input.mousePosition);
 		
 		}
 		
