@@ -251,7 +251,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         // Goes back to idle and rearms the gate, so the hint cycle repeats for as
                         // long as the player stays idle on this step.
@@ -275,7 +275,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -297,7 +297,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -319,7 +319,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -341,7 +341,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -363,7 +363,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -406,7 +406,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -429,7 +429,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -454,7 +454,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -477,7 +477,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5)// Если таймер больше или равен 5
+                    else if (timer >= timepodskazka)// Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -500,7 +500,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -522,7 +522,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -544,7 +544,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -567,7 +567,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5)// Если таймер больше или равен 5
+                    else if (timer >= timepodskazka)// Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -610,7 +610,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -634,7 +634,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -657,7 +657,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -680,7 +680,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -701,7 +701,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -747,7 +747,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -770,7 +770,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -793,7 +793,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;
@@ -815,7 +815,7 @@ public class arrow : MonoBehaviour
                             elementobj();
                         }
                     }
-                    else if (timer >= 5) // Если таймер больше или равен 5
+                    else if (timer >= timepodskazka) // Если таймер больше или равен 5
                     {
                         arrowanimator.Play("arrowidle");
                         deyblock = true;

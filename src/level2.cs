@@ -142,8 +142,8 @@ public class level2 : MonoBehaviour
         activrandomanimate = false;
 
         nmanim = new string [] { "peppa_interested", "peppa_interested_kake", "peppa_help_pankake", "joy_peppa_spoon" };
-        // -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on during the minigame.
-        Screen.sleepTimeout = -1;
+        // The screen stays on during the minigame.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         playsound = true;
         playsoundrazmes = true;

@@ -82,8 +82,8 @@ public class level3 : MonoBehaviour
         meshtest = true;
         activrandomanimate = false;
         nmanim = new string[] { "peppa_interested", "peppa_interested_kake", "peppa_help_pankake", "joy_peppa_spoon" };
-        // -1 keeps the screen from dimming while the child plays.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen from dimming while the child plays.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         playsound = true;
         playsoundrazmes = true;
         gubkasound = true;
