@@ -41,9 +41,7 @@ public class DragAndDropIngridient : MonoBehaviour {
     {
         get
         {
-            Vector2 inputPos;
-                inputPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            return inputPos;
+            return Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
     }
     void DragOrPickUp()

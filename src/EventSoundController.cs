@@ -188,10 +188,8 @@ public class EventSoundController : MonoBehaviour
     public void Egs()
     {
         Ekler.Instance.EgsAction();
-        SpriteRenderer spr1 = gameObject.transform.FindChild("egs1").GetComponent<SpriteRenderer>();
-        spr1.sortingOrder += 10;
-        SpriteRenderer spr2 = gameObject.transform.FindChild("egs2").GetComponent<SpriteRenderer>();
-        spr2.sortingOrder += 10;
+        transform.FindChild("egs1").GetComponent<SpriteRenderer>().sortingOrder += 10;
+        transform.FindChild("egs2").GetComponent<SpriteRenderer>().sortingOrder += 10;
     }
     public void EndEgs()
     {

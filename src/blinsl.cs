@@ -109,9 +109,7 @@ public class blinsl : MonoBehaviour
     {
         get
         {
-            Vector2 inputPos;
-            inputPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            return inputPos;
+            return Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
     }
     #endregion
