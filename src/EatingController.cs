@@ -157,7 +157,6 @@ public class EatingController : MonoBehaviour
             else if (egs == true)
             {
                 DontDest.transform.localScale = new Vector3(3f, 3f, 3f);
-                DontDest.transform.localScale = new Vector3(3f, 3f, 3f);
                 DontDest.GetComponent<SpriteRenderer>().sortingOrder = 46;
 
 
@@ -239,7 +238,6 @@ public class EatingController : MonoBehaviour
         }
         else if (egs == true)
         {
-            DontDest.transform.localScale = new Vector3(3f, 3f, 3f);
             DontDest.transform.localScale = new Vector3(3f, 3f, 3f);
             DontDest.GetComponent<SpriteRenderer>().sortingOrder = 46;
 

@@ -398,7 +398,7 @@ public class level1 : MonoBehaviour
 
 
 		}
-		if (activeacceler && deystivie == 5 && deystivie == 5 && blockmouse)
+		if (activeacceler && deystivie == 5 && blockmouse)
 		{
 			if (Input.GetMouseButtonDown(0) || down)
 			{
@@ -437,7 +437,7 @@ public class level1 : MonoBehaviour
 			}
 		}
 
-		if (activeacceler && deystivie == 6 && deystivie == 6 && blockmouse)
+		if (activeacceler && deystivie == 6 && blockmouse)
 		{
 			if (Input.GetMouseButtonDown(0) || down)
 			{

@@ -387,7 +387,7 @@ public class level2 : MonoBehaviour
         // Step 1 pour: activeacceler is set by Wait once the milk has moved over the bowl.
         if (activeacceler&& deystvie==1)
         {
-            if (deystvie==1&&blockmouse)
+            if (blockmouse)
             {
                 // down latches after the first press, so the pour keeps running for its full 5
                 // seconds even if the button is released.
