@@ -216,13 +216,13 @@ public class Biscuit : MonoBehaviour
 			{
 				lookat.IsKnife = false;
 				IsSlicer = false;
-				foreach(GameObject gg in GameObject.FindGameObjectsWithTag("bootter"))
+				foreach(GameObject slice in GameObject.FindGameObjectsWithTag("bootter"))
 				{
 					MonoBehaviour.print(11111);
-					gg.AddComponent<ColliderEnterPan>();
-					gg.transform.parent = GameObject.Find("миска").transform.parent;
+					slice.AddComponent<ColliderEnterPan>();
+					slice.transform.parent = GameObject.Find("миска").transform.parent;
 					ButterAnimator.Play("butterRotateBiscuit");
-					gg.tag = "butterCol";
+					slice.tag = "butterCol";
 				}
 			}
 			

@@ -46,11 +46,11 @@ public class EatingController : MonoBehaviour
             FullDontDest.transform.localScale = new Vector3(0.2f, 0.2f);
             FullDontDest.transform.position = new Vector3(-0.65f, -0.437f);
             sp = FullDontDest.GetComponentsInChildren<SpriteRenderer>();
-            foreach (SpriteRenderer spsch in sp)
+            foreach (SpriteRenderer sprite in sp)
             {
                 // Adds 50 to every child's sorting order so that the full dish is drawn above
                 // scene sprites whose orders are below that.
-                spsch.sortingOrder += 50;
+                sprite.sortingOrder += 50;
             }
         }
         else if (keks == true)
@@ -65,9 +65,9 @@ public class EatingController : MonoBehaviour
             FullDontDest.transform.localScale = new Vector3(0.2904704f, 0.2904704f);
             FullDontDest.transform.position = new Vector3(-0.113f, -0.567f);
             sp = FullDontDest.GetComponentsInChildren<SpriteRenderer>();
-            foreach (SpriteRenderer spsch in sp)
+            foreach (SpriteRenderer sprite in sp)
             {
-                spsch.sortingOrder += 50;
+                sprite.sortingOrder += 50;
             }
            
         }
@@ -81,14 +81,14 @@ public class EatingController : MonoBehaviour
             FullDontDest.transform.localScale = new Vector3(0.05f, 0.05f, 0.4549635f);
             FullDontDest.transform.position = new Vector3(-0.438f, -0.586f);
             sp = Instans.GetComponentsInChildren<SpriteRenderer>();
-            foreach (SpriteRenderer spsch in sp)
+            foreach (SpriteRenderer sprite in sp)
             {
-                spsch.sortingOrder += 50;
+                sprite.sortingOrder += 50;
             }
             sp = FullDontDest.GetComponentsInChildren<SpriteRenderer>();
-            foreach (SpriteRenderer spsch in sp)
+            foreach (SpriteRenderer sprite in sp)
             {
-                spsch.sortingOrder += 50;
+                sprite.sortingOrder += 50;
             }
         }
         else if (blin == true)
@@ -100,9 +100,9 @@ public class EatingController : MonoBehaviour
             Instans.transform.localScale = new Vector3(3f, 3f, 3f);
             Instans.transform.Rotate(new Vector3(0, 0, 70));
             sp = Instans.GetComponentsInChildren<SpriteRenderer>();
-            foreach(SpriteRenderer sch in sp)
+            foreach(SpriteRenderer sprite in sp)
             {
-                sch.sortingOrder = 47;
+                sprite.sortingOrder = 47;
             }
         }
         // Parenting the original to tort makes the zeroed local transform set in the completion
@@ -123,9 +123,9 @@ public class EatingController : MonoBehaviour
         {
             
             sp = DontDest.GetComponentsInChildren<SpriteRenderer>();
-            foreach (SpriteRenderer seex in sp)
+            foreach (SpriteRenderer sprite in sp)
             {
-                seex.sortingOrder = 100;
+                sprite.sortingOrder = 100;
             }
 
         }

@@ -264,19 +264,19 @@ Helps ();
 	}
 
     /// <summary>
-    /// Schedules gv every 10 s while IsHelp stays true. OnComplete calls Helps again, so it keeps
-    /// repeating until Wait clears the flag.
+    /// Schedules PulseRandomItem every 10 s while IsHelp stays true. OnComplete calls Helps again,
+    /// so it keeps repeating until Wait clears the flag.
     /// </summary>
     void Helps()
     {
         if (IsHelp)
         {
-            DG.Tweening.DOVirtual.DelayedCall(10f, gv, true).OnComplete(Helps);
+            DG.Tweening.DOVirtual.DelayedCall(10f, PulseRandomItem, true).OnComplete(Helps);
         }
         
     }
 
-    void gv()
+    void PulseRandomItem()
     {
         // Random.Range with ints excludes the upper bound, so this picks index 0 to 3, matching
         // the four items in ListGm.

@@ -197,13 +197,13 @@ public class stolegs : MonoBehaviour {
 			
 			// Every "ketch" drop is rescaled and parented to the egg each frame, so the ketchup
 			// travels with it.
-			foreach (GameObject fooObj in GameObject.FindGameObjectsWithTag("ketch"))
+			foreach (GameObject drop in GameObject.FindGameObjectsWithTag("ketch"))
 			{
 				
 				
-				fooObj.transform.localScale = new Vector3 (0.05271447f, 0.05271447f, 0.05271447f);
+				drop.transform.localScale = new Vector3 (0.05271447f, 0.05271447f, 0.05271447f);
 				
-				fooObj.transform.parent = GameObject.Find ("яйцо 1").transform;
+				drop.transform.parent = GameObject.Find ("яйцо 1").transform;
 			}
 			
 			
