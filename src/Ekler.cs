@@ -117,7 +117,7 @@ public partial class Ekler : MonoBehaviour
         }
 
         ////Резка масла
-        if (gesture.pickedObject.name == ("масло") || gesture.pickedObject.name == ("maslo"))
+        if (gesture.pickedObject.name == "масло" || gesture.pickedObject.name == "maslo")
         {
             // Slicing is armed only once, at step 7; Slicer then runs every frame until six butter
             // pieces exist.
@@ -135,7 +135,7 @@ public partial class Ekler : MonoBehaviour
         }
 
         /////Соль в кастрюлю
-        if (gesture.pickedObject.name == ("солонка") && action == 9)
+        if (gesture.pickedObject.name == "солонка" && action == 9)
         {
             SaltAnimator.Play("salt");
             action = 10;
@@ -180,7 +180,7 @@ public partial class Ekler : MonoBehaviour
         }
 
         //Мука
-        if (gesture.pickedObject.name == ("muka") && action == 14)
+        if (gesture.pickedObject.name == "muka" && action == 14)
         {
             gesture.pickedObject.GetComponent<BoxCollider2D>().enabled = false;
             FlourAnimator.Play("flour");
@@ -204,32 +204,32 @@ public partial class Ekler : MonoBehaviour
         }
 
         //Шприц на плите
-        if (gesture.pickedObject.name == ("шприц") && action == 33)
+        if (gesture.pickedObject.name == "шприц" && action == 33)
         {
             action = 34;
             SyringeAnimator.Play("syringe");
         }
 
         //Выкладывание эклеров из шприца
-        if (gesture.pickedObject.name == ("протвень") && action == 36)
+        if (gesture.pickedObject.name == "протвень" && action == 36)
         {
             OvenTrayAnimator.Play("OvenTray");
             action = 37;
         }
 
         //Настройка таймера 
-        if (gesture.pickedObject.name == ("plus") && action == 40)
+        if (gesture.pickedObject.name == "plus" && action == 40)
         {
             PlusTimer();
         }
 
-        if (gesture.pickedObject.name == ("minus") && action == 40)
+        if (gesture.pickedObject.name == "minus" && action == 40)
         {
             MinusTimer();
         }
 
         //Старт таймера
-        if (gesture.pickedObject.name == ("start") && action == 40 && minutes == 25)
+        if (gesture.pickedObject.name == "start" && action == 40 && minutes == 25)
         {
             Debug.Log("start");
             TimerInOven.transform.DOLocalMove(new Vector3(0.9453642f, 1.206558f), 1, false);
@@ -240,13 +240,13 @@ public partial class Ekler : MonoBehaviour
             action = 41;
         }
 
-        if (gesture.pickedObject.name == ("протвень") && action == 43)
+        if (gesture.pickedObject.name == "протвень" && action == 43)
         {
             OvenTrayAnimator.Play("OvenTabble");
             action = 44;
         }
 
-        if (gesture.pickedObject.name == ("шприц") && action == 46)
+        if (gesture.pickedObject.name == "шприц" && action == 46)
         {
             CamSize(0, 1.76f, -8.06f, 1, false);
             SyringeAnimator.Play("cream");
@@ -276,17 +276,17 @@ public partial class Ekler : MonoBehaviour
 
         if (minutes == 5)
         {
-            Minutes.text = ("05");
+            Minutes.text = "05";
         }
 
         if (minutes == 10)
         {
-            Minutes.text = (" 10");
+            Minutes.text = " 10";
         }
 
         if (minutes == 15)
         {
-            Minutes.text = (" 15");
+            Minutes.text = " 15";
         }
 
         TimerOven();
@@ -313,22 +313,22 @@ public partial class Ekler : MonoBehaviour
 
         if (minutes == 0)
         {
-            Minutes.text = ("00");
+            Minutes.text = "00";
         }
 
         if (minutes == 5)
         {
-            Minutes.text = ("05");
+            Minutes.text = "05";
         }
 
         if (minutes == 10)
         {
-            Minutes.text = (" 10");
+            Minutes.text = " 10";
         }
 
         if (minutes == 15)
         {
-            Minutes.text = (" 15");
+            Minutes.text = " 15";
         }
 
         TimerOven();
@@ -390,7 +390,7 @@ public partial class Ekler : MonoBehaviour
                     SpoonGameObject.GetComponent<Animator>().speed = 1;
                     SwitchColor();
                 }
-                else if ((gesture.swipe == EasyTouch.SwipeDirection.None || gesture.GetSwipeOrDragAngle() == 0))
+                else if (gesture.swipe == EasyTouch.SwipeDirection.None || gesture.GetSwipeOrDragAngle() == 0)
                 { SpoonGameObject.GetComponent<Animator>().speed = 0; }
             }
             else
@@ -406,7 +406,7 @@ public partial class Ekler : MonoBehaviour
                 ProteinMixAnimator.Play("protein_mix");
                 ProteinMixAnimator.speed = 1;
             }
-            else if ((gesture.swipe == EasyTouch.SwipeDirection.None || gesture.GetSwipeOrDragAngle() == 0))
+            else if (gesture.swipe == EasyTouch.SwipeDirection.None || gesture.GetSwipeOrDragAngle() == 0)
             { SpoonGameObject.GetComponent<Animator>().speed = 0; ProteinMixAnimator.speed = 0; }
         }
     }
@@ -632,16 +632,16 @@ public partial class Ekler : MonoBehaviour
 
             if (minutes == 0)
             {
-                Minutes.text = ("00");
+                Minutes.text = "00";
                 action = 42;
             }
             else if (minutes < 10 && minutes > 0)
             {
-                Minutes.text = ("0" + minutes);
+                Minutes.text = "0" + minutes;
             }
             else if (minutes <= 19 && minutes >= 10)
             {
-                Minutes.text = (" " + minutes);
+                Minutes.text = " " + minutes;
             }
             else
             {

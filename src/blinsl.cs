@@ -81,7 +81,7 @@ public class blinsl : MonoBehaviour
 
         // Either static flag going false means a pancake left the view, which ends the round as
         // lost.
-        if ((dropblin.active == false || StolBlinCollider.active == false))
+        if (dropblin.active == false || StolBlinCollider.active == false)
         {
             PanelLoseGameObject.SetActive(true);
             LosserText.text = Assets.All_Scripts.Text_Language_local.Inst.Get_Text_StatGame(false);
@@ -93,7 +93,7 @@ public class blinsl : MonoBehaviour
     {
         // A lost round reloads this scene; a finished one moves on, and any other state does
         // nothing.
-        if ((dropblin.active == false || StolBlinCollider.active == false))
+        if (dropblin.active == false || StolBlinCollider.active == false)
         {
             SceneLoader.Instance.SwitchToScene(SceneLoader.Scenes.blinsl, SceneLoader.TransitionMethod.Default, -1f);
         }
@@ -135,7 +135,7 @@ public class blinsl : MonoBehaviour
             {
 
                 var hit = touches[0];
-                if (hit.transform != null && (hit.transform.gameObject) == GameObject.FindWithTag("blin"))
+                if (hit.transform != null && hit.transform.gameObject == GameObject.FindWithTag("blin"))
                 {
                     draggingItem = true;
                     draggedObject = hit.transform.gameObject;

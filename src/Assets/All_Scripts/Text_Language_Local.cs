@@ -19,7 +19,7 @@ namespace Assets.All_Scripts
             string source = string.Empty;
             switch (Languages.GetLanguage())
             {
-                case (Languages.Language.English):
+                case Languages.Language.English:
                     if(ver == true)
                     {
                         source = "Pause";
@@ -29,7 +29,7 @@ namespace Assets.All_Scripts
                         source = "You lose!";
                     }
                     break;
-                case (Languages.Language.Russian):
+                case Languages.Language.Russian:
                     if (ver == true)
                     {
                         source = "Пауза";
@@ -39,7 +39,7 @@ namespace Assets.All_Scripts
                         source = "Вы проиграли!";
                     }
                      break;
-                case (Languages.Language.Polish):
+                case Languages.Language.Polish:
                     if (ver == true)
                     {
                         source = "Pauza";
@@ -49,7 +49,7 @@ namespace Assets.All_Scripts
                         source = "Tracisz!";
                     }
                      break;
-                case (Languages.Language.Italian):
+                case Languages.Language.Italian:
                     if (ver == true)
                     {
                         source = "Pausa";
@@ -59,7 +59,7 @@ namespace Assets.All_Scripts
                         source = "Si perde!";
                     }
                      break;
-                case (Languages.Language.French):
+                case Languages.Language.French:
                     if (ver == true)
                     {
                         source = "Pause";
@@ -70,7 +70,7 @@ namespace Assets.All_Scripts
                         source = "Si perde!";
                     }
                      break;
-                case (Languages.Language.Spanish):
+                case Languages.Language.Spanish:
                     if (ver == true)
                     {
                         source = "Pausa";
@@ -80,7 +80,7 @@ namespace Assets.All_Scripts
                         source = "Si perde!";
                     }
                      break;
-                case (Languages.Language.Portuguese):
+                case Languages.Language.Portuguese:
                     if (ver == true)
                     {
                         source = "Pausa";
@@ -102,37 +102,37 @@ namespace Assets.All_Scripts
             string source = "Do you want to quit ?";
             switch (Languages.GetLanguage())
             {
-                case (Languages.Language.English):
+                case Languages.Language.English:
                    {
                         source = "Do you want to quit ?";
                         break;
                    }
-                case (Languages.Language.Russian):
+                case Languages.Language.Russian:
                     {
                         source = "Вы хотите выйти ?";
                         break;
                     }
-                case (Languages.Language.Polish):
+                case Languages.Language.Polish:
                     {
                         source = "Chcesz wyjść ?";
                         break;
                     }
-                case (Languages.Language.Italian):
+                case Languages.Language.Italian:
                     {
                         source = "Vuoi uscire ?";
                         break;
                     }
-                case (Languages.Language.French):
+                case Languages.Language.French:
                     {
                         source = "Voulez-vous quitter ?";
                         break;
                     }
-                case (Languages.Language.Spanish):
+                case Languages.Language.Spanish:
                     {
                         source = "Quieres renunciar ?";
                         break;
                     }
-                case (Languages.Language.Portuguese):
+                case Languages.Language.Portuguese:
                     {
                         source = "Você quer sair ?";
                         break;
