@@ -541,17 +541,15 @@ public class level1 : MonoBehaviour
 		// Clearing it blocks double taps until the step advances.
 		if (hit.collider.gameObject.tag == "muka" && deystivie == 1 && deymuka && razrnashatie)
 		{
-			{
-				sovok.Play("mukasovok");
-				nameanim = sovok;
-				active = true;
-				muka1.Play("muka1");
-				mukabanka.Play("mukabanka");
-				deymuka = false;
-				razrnashatie = false;
-				StartCoroutine(Wait());
-				activearrowtimer = false;
-			}
+			sovok.Play("mukasovok");
+			nameanim = sovok;
+			active = true;
+			muka1.Play("muka1");
+			mukabanka.Play("mukabanka");
+			deymuka = false;
+			razrnashatie = false;
+			StartCoroutine(Wait());
+			activearrowtimer = false;
 		}
 		else if (hit.collider.gameObject.tag == "sol" && deystivie == 2 && razrnashatie)
 		{
